@@ -1,0 +1,13 @@
+using UnityEngine;
+
+[System.Serializable]
+public class semirunpoint : MonoBehaviour {
+
+	public void Start () {
+	
+	}
+	
+	public void Update () {
+	
+	}
+}

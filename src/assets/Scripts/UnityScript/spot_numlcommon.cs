@@ -1,0 +1,162 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class spot_numlcommon : MonoBehaviour
+{
+    public UnityEngine.Color colorstrong;
+
+    public UnityEngine.Color colororigin;
+
+    public UnityEngine.GameObject spotmark;
+
+    public UnityEngine.GameObject target;
+
+    private UnityEngine.Vector3 oposition;
+
+    private UnityEngine.Vector3 cposition;
+
+    private UnityEngine.Vector3 hideposition;
+
+    public bool isunlock;
+
+    public UnityEngine.GameObject aftergameobject;
+
+    private UnityEngine.Vector3 spotposition;
+
+    public bool ishaveobject;
+
+    public bool isgiveitem;
+
+    public UnityEngine.GameObject comingitem;
+
+    public virtual System.Collections.IEnumerator  Start()
+    {
+        bool trueValue = true;
+        spotmark = ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("_spotmark")).gameObject;
+        spotposition = spotmark.transform.position;
+        target = ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("_spottarget")).gameObject;
+        spotmark.renderer.enabled = false;
+        target.renderer.enabled = false;
+        yield return null;
+        for (int i = 0; i < ((UnityEngine.Component)this).transform.parent.childCount; i++)
+        {
+            if (((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(0, 4) == "spot" && ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(10, ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Length - 13) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+            {
+                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
+                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
+                ishaveobject = true;
+            }
+            if (((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(0, 4) == "path" && ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(9, ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Length - 12) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+            {
+                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
+                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
+                ishaveobject = true;
+            }
+            if (((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(0, 4) == "mesh" && ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(5, ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Length - 8) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+            {
+                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
+                ishaveobject = true;
+            }
+        }
+        if (comingitem != null)
+            isgiveitem = true;
+        oposition = transform.position;
+        if (isgiveitem == trueValue)
+        {
+            hideposition = oposition;
+            isgiveitem = true;
+        }
+        if (ishaveobject == trueValue)
+        {
+            hideposition = oposition;
+            hideposition.z = hideposition.z - 6;
+            cposition = aftergameobject.transform.position;
+            aftergameobject.transform.position = hideposition;
+        }
+    }
+
+    public virtual void  bright(bool IO)
+    {
+        if (IO)
+            GameObject.FindGameObjectWithTag("ui_hand").SendMessage("localspoting", gameObject);
+    }
+
+    public virtual void  spacerepeat()
+    {
+        float distance = UnityEngine.Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position, spotmark.gameObject.transform.position);
+        if (distance >= 0.7f)
+            GameObject.FindGameObjectWithTag("playerspot").SendMessage("faritemrepeat", gameObject);
+        else
+        {
+            GameObject.FindGameObjectWithTag("playerspot").SendMessage("nearitemrepeat", gameObject);
+        }
+    }
+
+    public virtual void  unlocksuccess()
+    {
+        bool trueValue = true;
+        isunlock = true;
+        if (ishaveobject == trueValue)
+        {
+            transform.position = hideposition;
+            aftergameobject.transform.position = cposition;
+        }
+        if (isgiveitem == trueValue)
+        {
+            comingitem.transform.parent = transform.parent;
+            comingitem.transform.position = spotposition;
+            GameObject.FindGameObjectWithTag("playerspot").SendMessage("getitemadd", comingitem);
+            spotmark.transform.position = spotposition;
+            float hiddenz = spotposition.z - 6;
+            Vector3 markposition = spotmark.transform.position;
+            markposition.z = hiddenz;
+            spotmark.transform.position = markposition;
+        }
+    }
+
+    public virtual void  successed()
+    {
+        bool trueValue = true;
+        if (ishaveobject == trueValue)
+        {
+            transform.position = hideposition;
+            aftergameobject.transform.position = cposition;
+        }
+        if (isgiveitem == trueValue)
+        {
+            spotmark.transform.position = spotposition;
+            float hiddenz = spotposition.z - 6;
+            Vector3 markposition = spotmark.transform.position;
+            markposition.z = hiddenz;
+            spotmark.transform.position = markposition;
+        }
+        isunlock = true;
+    }
+
+    public virtual void  backrefresh()
+    {
+        bool trueValue = true;
+        if (isunlock == trueValue)
+        {
+            aftergameobject.transform.position = hideposition;
+            transform.position = oposition;
+        }
+    }
+
+    public virtual void  statesave(float slot)
+    {
+        PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock"), isunlock.ToString());
+        ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("puzzle")).SendMessage("puzzlesave", slot);
+    }
+
+    public virtual void  stateload(float slot)
+    {
+        if (PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock")) == "True")
+            successed();
+        else
+            backrefresh();
+        ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("puzzle")).SendMessage("puzzleload", slot);
+    }
+}

@@ -1,0 +1,200 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class spot_cinemacommonstate : MonoBehaviour
+{
+	public GameObject invokeitem;
+
+	public GameObject invokeblock;
+
+	public GameObject invokeview;
+
+	private Vector3 spotposition;
+
+	private GameObject spotmark;
+
+	public GameObject cinemaclip;
+
+	private bool playbool;
+
+	private bool playrecord;
+
+	private Vector3 oposition;
+
+	private Vector3 cposition;
+
+	private Vector3 hideposition;
+
+	public bool ishaveobject;
+
+	public bool isgiveitem;
+
+	public GameObject comingitem;
+
+	public GameObject aftergameobject;
+
+	public bool isunlock;
+
+	public GameObject playerhead;
+
+	public bool afterstruggle;
+
+	public virtual void Start()
+	{
+		bool flag = 1 != 0;
+		oposition = ((Component)this).transform.position;
+		spotmark = ((Component)((Component)this).transform.FindChild("_spotmark")).gameObject;
+		spotmark.renderer.enabled = 0 != 0;
+		spotposition = spotmark.transform.position;
+		int num = 0;
+		while (num < ((Component)this).transform.childCount)
+		{
+			if (((UnityEngine.Object)((Component)((Component)this).transform.GetChild(num)).gameObject).name.Substring(0, 6) == "cinema")
+			{
+				cinemaclip = ((Component)((Component)this).transform.GetChild(num)).gameObject;
+			}
+			num++;
+		}
+		playerhead = cinemaclip.transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("Bip001 Spine1").FindChild("Bip001 Neck").FindChild("Bip001 Head").gameObject;
+		int num2 = 0;
+		while (num2 < playerhead.transform.childCount)
+		{
+			((Component)playerhead.transform.GetChild(num2)).active = 0 != 0;
+			num2++;
+		}
+		cinemaclip.animation.Stop();
+		int num3 = 0;
+		while (num3 < cinemaclip.transform.childCount)
+		{
+			if (((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "Bip" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "dis" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "gho" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "cam" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "bod" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "leg" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "hai")
+			{
+				UnityEngine.Object.Destroy(((Component)cinemaclip.transform.GetChild(num3)).gameObject);
+			}
+			num3++;
+		}
+		int num4 = 0;
+		while (num4 < cinemaclip.transform.childCount)
+		{
+			if (((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num4)).gameObject).name.Substring(0, 3) == "cam" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num4)).gameObject).name.Length < 7)
+			{
+				((Component)cinemaclip.transform.GetChild(num4)).gameObject.transform.LookAt(((Component)cinemaclip.transform.FindChild(RuntimeServices.op_Addition(((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num4)).gameObject).name, ".Target"))).transform.position);
+			}
+			num4++;
+		}
+		oposition = ((Component)this).transform.position;
+		hideposition = oposition;
+		hideposition.y -= 3f;
+		cinemaclip.animation["cinema"].wrapMode = WrapMode.Once;
+		cinemaclip.animation["cinema"].time = 0f;
+		cinemaclip.active = 0 != 0;
+		if (comingitem != null)
+		{
+			isgiveitem = true;
+		}
+		if (isgiveitem == flag)
+		{
+			hideposition = oposition;
+			isgiveitem = 1 != 0;
+		}
+		if (ishaveobject == flag)
+		{
+			hideposition = oposition;
+			hideposition.y -= 3f;
+			cposition = aftergameobject.transform.position;
+			aftergameobject.transform.position = hideposition;
+		}
+	}
+
+	public virtual void spacerepeat()
+	{
+		float num = Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position, spotmark.gameObject.transform.position);
+		if (!(num >= 0.7f) && !playbool && PlayerPrefs.GetInt("difficult") != 0)
+		{
+			GameObject.FindGameObjectWithTag("gamemanager").SendMessage("cinemago", cinemaclip);
+		}
+	}
+
+	public virtual void goassent()
+	{
+		playbool = true;
+		cinemaclip.active = 1 != 0;
+		cinemaclip.animation.Play();
+		((Component)this).GetComponent<AudioSource>().Play();
+	}
+
+	public virtual void Update()
+	{
+		bool flag = 1 != 0;
+		if (!cinemaclip.animation.IsPlaying("cinema") && playbool == flag)
+		{
+			playbool = false;
+			GameObject.FindGameObjectWithTag("playerspot").transform.position = spotmark.gameObject.transform.position;
+			successed();
+			if (((UnityEngine.Object)((Component)this).gameObject).name == "spot_cinema_outdoor_mallright")
+			{
+				GameObject.FindGameObjectWithTag("gamemanager").SendMessage("strugglego", GameObject.FindGameObjectWithTag("eunjin").gameObject);
+			}
+			if (((UnityEngine.Object)((Component)this).gameObject).name == "spot_cinema_preschool2f_floor")
+			{
+				GameObject.FindGameObjectWithTag("gamemanager").SendMessage("strugglego", GameObject.FindGameObjectWithTag("pianist").gameObject);
+			}
+			if (((UnityEngine.Object)((Component)this).gameObject).name == "spot_cinema_mall1f_toliet")
+			{
+				GameObject.FindGameObjectWithTag("gamemanager").SendMessage("strugglego", GameObject.FindGameObjectWithTag("littlegirl").gameObject);
+			}
+		}
+	}
+
+	public virtual void successed()
+	{
+		bool flag = 1 != 0;
+		cinemaclip.active = 0 != 0;
+		isunlock = 1 != 0;
+		GameObject.FindGameObjectWithTag("gamemanager").SendMessage("cinemaend");
+		((Component)this).transform.position = hideposition;
+		if (ishaveobject == flag)
+		{
+			aftergameobject.transform.position = cposition;
+		}
+	}
+
+	public virtual void backrefresh()
+	{
+		bool flag = 1 != 0;
+		if (isunlock == flag)
+		{
+			isunlock = false;
+			if (ishaveobject == flag)
+			{
+				aftergameobject.transform.position = hideposition;
+			}
+			((Component)this).transform.position = oposition;
+		}
+	}
+
+	public virtual void statesave(float slot)
+	{
+		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock"), isunlock.ToString());
+		Debug.Log(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock")));
+	}
+
+	public virtual void stateload(float slot)
+	{
+		Debug.Log(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock")));
+		string strA = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock"));
+		if (strA == "True")
+		{
+			successed();
+		}
+		else
+		{
+			backrefresh();
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
