@@ -629,7 +629,7 @@ public virtual void Update(){
 	}
 
 public virtual void escapepress(){
-		if(playerstate == "freeact"){
+		if(playerstate == "freeact" || playerstate == "save"){
 			playerstate = "save";
 			
 			if(ui_save.camera.enabled == true){

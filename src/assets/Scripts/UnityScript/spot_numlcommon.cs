@@ -148,7 +148,7 @@ public class spot_numlcommon : MonoBehaviour
     public virtual void  statesave(float slot)
     {
         PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock"), isunlock.ToString());
-        ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("puzzle")).SendMessage("puzzlesave", slot);
+        ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("puzzle")).SendMessage("puzzlesave", (int)slot);
     }
 
     public virtual void  stateload(float slot)
@@ -157,6 +157,6 @@ public class spot_numlcommon : MonoBehaviour
             successed();
         else
             backrefresh();
-        ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("puzzle")).SendMessage("puzzleload", slot);
+        ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("puzzle")).SendMessage("puzzleload", (int)slot);
     }
 }

@@ -1,0 +1,34 @@
+// Each test plays a level through the example's host, with its own PlayerPrefs file and its own log.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play : IDisposable
+{
+    protected readonly List<string> log = new List<string>();
+    readonly string prefs = Path.GetTempFileName();
+
+    protected Play() { Engine.PrefsPath = prefs; }
+
+    protected void Start(int level)
+    {
+        Host.Start(level, prefs);
+        Engine.Output = log.Add;
+    }
+
+    protected static GameObject Tagged(string tag) => GameObject.FindGameObjectWithTag(tag);
+    protected static gamemanager Manager => Tagged("gamemanager").GetComponent<gamemanager>();
+    protected bool Logged(string line) => log.Contains(line);
+    protected void NoException() => Assert.DoesNotContain(log, l => l.StartsWith("[exception]"));
+
+    public void Dispose()
+    {
+        Engine.Output = Console.WriteLine;
+        File.Delete(prefs);
+    }
+}
