@@ -66,10 +66,23 @@ public static partial class Levels
         Path("path_int_preschoolgate", hall, 0);
         Geti("hoe", hall, 3);
 
+        // the jobs' parts of the scene, each in a file of its own
+        Walk(manager, yard, hall);
+        Ghosts(manager, yard, hall);
+        Save(manager, yard, hall);
+        Locks(manager, yard, hall);
+        Scenery(manager, yard, hall);
+
         // the player's costumes, loaded by the manager
         foreach (var costume in new[] { "player_cos_default", "player_cos_school", "player_cos_police", "player_cos_training" })
             Engine.RegisterPrefab("prefab/" + costume, Player(costume));
     }
+
+    static partial void Walk(GameObject manager, GameObject yard, GameObject hall);     // items, view, block and use spots, inner paths
+    static partial void Ghosts(GameObject manager, GameObject yard, GameObject hall);   // jacks, heri, cinema
+    static partial void Save(GameObject manager, GameObject yard, GameObject hall);     // the save pillar
+    static partial void Locks(GameObject manager, GameObject yard, GameObject hall);    // the number locks and their hints
+    static partial void Scenery(GameObject manager, GameObject yard, GameObject hall);  // developer GUI, the ending, scene scripts
 
     static GameObject Road(string name, float z)
     {

@@ -69,5 +69,8 @@ public static partial class Levels
         ui_struggle.Add<struggle_intro>().figurestage = figurestage;
         view.introstruggle = ui_struggle;
         Make("swipepad", null, "swipepad").Add<swipepad>().ui_struggle = ui_struggle;
+        TitleScenery(viewcamera);
     }
+
+    static partial void TitleScenery(GameObject viewcamera);
 }
