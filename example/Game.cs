@@ -70,7 +70,8 @@ public static partial class Levels
         Walk(manager, yard, hall);
         Ghosts(manager, yard, hall);
         Save(manager, yard, hall);
-        Locks(manager, yard, hall);
+        HintLocks(manager, yard, hall);
+        KeyLocks(manager, yard, hall);
         Scenery(manager, yard, hall);
 
         // the player's costumes, loaded by the manager
@@ -81,7 +82,8 @@ public static partial class Levels
     static partial void Walk(GameObject manager, GameObject yard, GameObject hall);     // items, view, block and use spots, inner paths
     static partial void Ghosts(GameObject manager, GameObject yard, GameObject hall);   // jacks, heri, cinema
     static partial void Save(GameObject manager, GameObject yard, GameObject hall);     // the save pillar
-    static partial void Locks(GameObject manager, GameObject yard, GameObject hall);    // the number locks and their hints
+    static partial void HintLocks(GameObject manager, GameObject yard, GameObject hall); // the locks read from hints in the rooms
+    static partial void KeyLocks(GameObject manager, GameObject yard, GameObject hall);  // the safe, the piano and the crane locks
     static partial void Scenery(GameObject manager, GameObject yard, GameObject hall);  // developer GUI, the ending, scene scripts
 
     static GameObject Road(string name, float z)
