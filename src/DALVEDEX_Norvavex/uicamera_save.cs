@@ -96,15 +96,15 @@ public class uicamera_save : MonoBehaviour
 		GameObject.FindGameObjectWithTag("viewcamera").SendMessage("distancechange");
 	}
 
-	public virtual void statemessage(string message, int slot){ //플레이어, 길 위의 스팟과 아이템, 조합 대기, 아이템 슬롯
+	public virtual void statemessage(string message, int slot){ //길 위의 스팟과 아이템, 조합 대기, 아이템 슬롯, 그 뒤 플레이어(돌아온 아이템까지 목록에)
 		float floatslot = slot;
-		GameObject.FindGameObjectWithTag("playerspot").SendMessage(message, floatslot);
 		GameObject[] roads = GameObject.FindGameObjectsWithTag("road");
 		for(int i = 0; i < roads.Length; i++){
 			roads[i].BroadcastMessage(message, floatslot, SendMessageOptions.DontRequireReceiver);
 		}
 		GameObject.FindGameObjectWithTag("sourceready").BroadcastMessage(message, floatslot, SendMessageOptions.DontRequireReceiver);
 		transform.parent.FindChild("ui_item").BroadcastMessage(message, floatslot, SendMessageOptions.DontRequireReceiver);
+		GameObject.FindGameObjectWithTag("playerspot").SendMessage(message, floatslot);
 	}
 
 	public virtual void gamereturnpress(){ //닫고 게임으로
