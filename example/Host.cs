@@ -127,6 +127,9 @@ public static class Host
             var hand = manager?.transform.FindChild("ui_hand").GetComponent<uicamera_handcircle>().localspot;
             var foot = manager?.transform.FindChild("ui_foot").GetComponent<uicamera_footcircle>().localpath;
             text.AppendLine("lit: spot=" + (hand == null ? "-" : hand.name) + " path=" + (foot == null ? "-" : foot.name));
+            var painted = at.localroad?.GetComponentsInChildren(typeof(Renderer)).Cast<Renderer>().Where(r => r.material.mainTexture != null);
+            if (painted != null && painted.Any())
+                text.AppendLine("room: " + string.Join(" ", painted.Select(r => r.gameObject.name + "=" + r.material.mainTexture.name)));
         }
         return text.ToString();
     }
