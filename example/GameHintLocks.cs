@@ -24,11 +24,7 @@ public static partial class Levels
         Path("path_ext_" + name, room, 0);
         var group = Make("hint_" + hint, room, "hint_" + hint, 1, 0, 1);
         for (int i = 0; i < hints; i++) Make(hint + i, group, null, i * 0.2f, 1.5f).Mesh();
-        var spot = Spot("spot_numl_" + name, room, 3);
-        spot.Add<spot_numlcommon>();
-        var puzzle = Make("puzzle", spot).Overlay();
-        puzzle.Add<T>();
-        puzzle.camera.enabled = false;
+        Lock<T>(name, room, 3);
         return room;
     }
 }
