@@ -19,14 +19,14 @@ public class HintLockTests : Play
         Assert.Equal("puzzle", Manager.playerstate);
     }
 
-    static GameObject Lit() => Manager.transform.FindChild("ui_hand").GetComponent<uicamera_handcircle>().localspot;
+    internal static GameObject Lit() => Manager.transform.FindChild("ui_hand").GetComponent<uicamera_handcircle>().localspot;
 
     // The textures painted on the hint group's numbered children, as the room shows them.
-    static string[] Hints(string group, int count) =>
+    internal static string[] Hints(string group, int count) =>
         Enumerable.Range(0, count).Select(i => Tagged("hint_" + group).transform.FindChild(group + i).renderer.material.mainTexture.name).ToArray();
 
     // Turns each digit clip (frame 10 shows 0) up to the code's digit, then tries it.
-    static void Dial(string code)
+    internal static void Dial(string code)
     {
         for (int i = 0; i < code.Length; i++)
             for (int n = (code[i] - '0' - Host.Clip("num" + i + "clip").currentFrame % 10 + 10) % 10; n > 0; n--)

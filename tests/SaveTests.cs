@@ -58,6 +58,32 @@ public class SaveTests : Play
     }
 
     [Fact]
+    public void Loading_a_slot_locks_again_a_lock_opened_since_and_brings_back_its_dial()
+    {
+        Start(1);
+        Host.Wait(1);
+        Tagged("playerspot").SendMessage("developmove", Engine.Scene.First(g => g.name == "path_ext_playroom"));
+        Hold(KeyCode.D, 2.5f);
+        Hold(KeyCode.Space, 3);
+        var dial = Enumerable.Range(0, 5).Select(i => Host.Clip("num" + i + "clip").currentFrame).ToArray();
+        Host.Click("returnbtn");
+        UiSave.SendMessage("savego", 1);
+        Hold(KeyCode.Space, 3);                          // open it again and unlock it: it gives the toy key
+        HintLockTests.Dial(string.Concat(HintLockTests.Hints("maze", 5).Select(t => t.Substring("maze".Length))));
+        Host.Wait(3);
+        Assert.Equal("spot_geti_toykey", HintLockTests.Lit()?.name);
+
+        Host.Key(KeyCode.Escape);
+        Host.Click("slot1window");
+        Host.Wait(1);
+        Assert.Equal("sourceready", Engine.Scene.First(g => g.name == "spot_geti_toykey").transform.parent.name);
+        Assert.Equal("spot_numl_playroom", HintLockTests.Lit()?.name);
+        Hold(KeyCode.Space, 3);                          // locked again, with the dial as it was saved
+        Assert.Equal(dial, Enumerable.Range(0, 5).Select(i => Host.Clip("num" + i + "clip").currentFrame));
+        NoException();
+    }
+
+    [Fact]
     public void Title_load_menu_shows_the_saved_slot_and_starts_level_1_from_it()
     {
         PlayerPrefs.SetInt("difficult", 1);

@@ -140,8 +140,12 @@ public class spot_numlcommon : MonoBehaviour
         bool trueValue = true;
         if (isunlock == trueValue)
         {
-            aftergameobject.transform.position = hideposition;
+            isunlock = false;
+            if (ishaveobject == trueValue)
+                aftergameobject.transform.position = hideposition;
             transform.position = oposition;
+            if (isgiveitem == trueValue)
+                spotmark.transform.position = spotposition;
         }
     }
 
