@@ -12,7 +12,8 @@ public static partial class Levels
         Geti("torchlit", sourceready, 0);
 
         // the window: a held look succeeds; the ghost under it appears (by difficulty) and leaves the player evading
-        var window = Spot("spot_view_window", yard, 12);
+        var window = Spot("spot_view_classwindow", yard, 12);
+        window.tag = "view";
         window.Add<spot_viewcommon>();
         var ghost = Make("surprise_ghost_window", window);
         ghost.Clips(Clip("surprise", 1, (1, "animationend")));

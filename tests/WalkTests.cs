@@ -97,9 +97,9 @@ public class WalkTests : Play
         PlayerPrefs.SetInt("difficult", 1);
         Start(1);
         Host.Wait(0.5f);
-        var window = Road("road_outdoor_yard").transform.FindChild("spot_view_window").gameObject;
+        var window = Road("road_outdoor_yard").transform.FindChild("spot_view_classwindow").gameObject;
         Spot.SendMessage("developmove", window);
-        Until(KeyCode.D, () => Lit == "spot_view_window");
+        Until(KeyCode.D, () => Lit == "spot_view_classwindow");
         var ghost = window.transform.FindChild("surprise_ghost_window").FindChild("ghostbody").gameObject;
         Assert.False(ghost.activeSelf);
         Host.Down(KeyCode.Space);
