@@ -9,7 +9,6 @@ public class GhostTests : Play
     static Transform Figure => Tagged("playerfigure").transform;
     static GameObject Named(string tag, string name) => GameObject.FindGameObjectsWithTag(tag).Single(g => g.name == name);
 
-    static void Walk(KeyCode key, float seconds) { Host.Down(key); Host.Wait(seconds); Host.Up(key); }
 
     // A drag on the arrow's half of the screen, the way its symbol points (L_Up: left half, upward).
     static void Swipe(string symbol)
@@ -158,7 +157,7 @@ public class GhostTests : Play
         Start(1);
         Host.Wait(0.5f);
         Manager.SendMessage("tensionup", 3000f);
-        Walk(KeyCode.D, 1.5f);
+        Hold(KeyCode.D, 1.5f);
         Host.Down(KeyCode.Space);
         Host.Wait(0.5f);
         Assert.Single(GameObject.FindGameObjectsWithTag("jacks"));
@@ -196,8 +195,8 @@ public class GhostTests : Play
         Start(1);
         Host.Wait(0.5f);
         Manager.SendMessage("tensionup", 3000f);
-        Walk(KeyCode.D, 1.5f);
-        Walk(KeyCode.Space, 0.5f);
+        Hold(KeyCode.D, 1.5f);
+        Hold(KeyCode.Space, 0.5f);
         Assert.True(Figure.animation.IsPlaying("jackevade"));
         Host.Wait(2);
         Assert.Equal("freeact", Manager.playerstate);
@@ -205,7 +204,7 @@ public class GhostTests : Play
 
         Tagged("playerspot").SendMessage("developmove", Named("path", "path_int_ghostattic"));
         Manager.SendMessage("mensionup", 3000f);
-        Walk(KeyCode.W, 0.5f);
+        Hold(KeyCode.W, 0.5f);
         Host.Wait(2);
         Assert.Equal("freeact", Manager.playerstate);
         Assert.Equal("road_preschool2f_attic", Manager.localroad.name);
@@ -216,7 +215,7 @@ public class GhostTests : Play
     public void The_cinema_plays_with_the_player_in_it_then_shows_what_it_hid_and_gives_back_control_only_above_difficulty_zero()
     {
         Start(1);
-        Walk(KeyCode.A, 5.5f);
+        Hold(KeyCode.A, 5.5f);
         Assert.Equal("freeact", Manager.playerstate);
 
         PlayerPrefs.SetInt("difficult", 1);
@@ -224,15 +223,16 @@ public class GhostTests : Play
         Host.Wait(0.5f);
         var doll = Named("road", "road_outdoor_yard").transform.FindChild("doll");
         Assert.Equal(-3, doll.position.y);
-        Walk(KeyCode.A, 5.5f);
+        Hold(KeyCode.A, 5.5f);
         Assert.Equal("cinema", Manager.playerstate);
         Assert.True(Figure.animation.IsPlaying("cinema"));
+        Assert.Equal("cam001", Tagged("viewcamera").GetComponent<viewcameraact>().targetcamera.name);
         Assert.Equal(-6, X);
         Host.Wait(3.5f);
         Assert.Equal("freeact", Manager.playerstate);
         Assert.Equal(0, doll.position.y);
-        Walk(KeyCode.D, 1);
-        Walk(KeyCode.A, 1.5f);
+        Hold(KeyCode.D, 1);
+        Hold(KeyCode.A, 1.5f);
         Assert.Equal("freeact", Manager.playerstate);
         NoException();
     }

@@ -12,9 +12,9 @@ public class HintLockTests : Play
         Start(1);
         Host.Wait(1);
         Tagged("playerspot").SendMessage("developmove", Engine.Scene.First(g => g.name == "path_ext_" + room));
-        Host.Down(KeyCode.D); Host.Wait(2.5f); Host.Up(KeyCode.D);
+        Hold(KeyCode.D, 2.5f);
         Assert.Equal("spot_numl_" + room, Lit()?.name);
-        Host.Down(KeyCode.Space); Host.Wait(3); Host.Up(KeyCode.Space);
+        Hold(KeyCode.Space, 3);
         Assert.NotNull(Host.Clip("puzzleback"));
         Assert.Equal("puzzle", Manager.playerstate);
     }
@@ -87,7 +87,7 @@ public class HintLockTests : Play
         Dial(string.Concat(Hints("maze", 5).Select(t => t.Substring("maze".Length))));
         Unlocked();
         Assert.Equal("spot_geti_toykey", Lit()?.name);
-        Host.Down(KeyCode.Space); Host.Wait(3); Host.Up(KeyCode.Space);
+        Hold(KeyCode.Space, 3);
         Assert.Contains(new[] { "north", "mider", "south" }.Select(s => Manager.transform.FindChild("ui_item").FindChild(s)),
             slot => slot.childCount == 1 && slot.GetChild(0).name == "spot_geti_toykey");
     }

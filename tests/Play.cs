@@ -21,6 +21,9 @@ public abstract class Play : IDisposable
         Engine.Output = log.Add;
     }
 
+    // A key held for that long, as a player holds it.
+    protected static void Hold(KeyCode key, float seconds) { Host.Down(key); Host.Wait(seconds); Host.Up(key); }
+
     protected static GameObject Tagged(string tag) => GameObject.FindGameObjectWithTag(tag);
     protected static gamemanager Manager => Tagged("gamemanager").GetComponent<gamemanager>();
     protected bool Logged(string line) => log.Contains(line);

@@ -5,7 +5,6 @@ using Xunit;
 
 public class SaveTests : Play
 {
-    static void Hold(KeyCode key, float seconds) { Host.Down(key); Host.Wait(seconds); Host.Up(key); }
     static Transform Player => Tagged("playerspot").transform;
     static GameObject UiSave => Manager.transform.FindChild("ui_save").gameObject;
     static GameObject Road(string name) => GameObject.FindGameObjectsWithTag("road").Single(r => r.name == name);

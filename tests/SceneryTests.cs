@@ -14,8 +14,7 @@ public class SceneryTests : Play
 
     static GameObject Player => Tagged("playerspot");
     static GameObject Find(string name) => Engine.Scene.First(g => g.name == name);
-    static void Walk(KeyCode key, float seconds) { Host.Down(key); Host.Wait(seconds); Host.Up(key); }
-    static void Take() { Walk(KeyCode.Space, 3); Host.Wait(1); }
+    static void Take() { Hold(KeyCode.Space, 3); Host.Wait(1); }
     static string Holder(string item) => Find(item).transform.parent.name;
 
     // A ghost key's struggle, facing that way; a repeat one is escaped with Z and X, an arrow one reset with 4.
@@ -147,7 +146,7 @@ public class SceneryTests : Play
         Start(1);
         Host.Wait(1);
         Host.Joy(1); Host.Wait(7); Host.Joy(0);
-        Walk(KeyCode.D, 1.6f);
+        Hold(KeyCode.D, 1.6f);
         Assert.Equal(1, Host.level);
         Assert.Equal("spot_geti_screw", Manager.transform.FindChild("ui_hand").GetComponent<uicamera_handcircle>().localspot.name);
         Take();
@@ -159,7 +158,7 @@ public class SceneryTests : Play
             Take();
         }
         Assert.Contains(Holder("spot_geti_screw"), new[] { "north", "south" });
-        Walk(KeyCode.A, 4);
+        Hold(KeyCode.A, 4);
         Assert.Equal(2, Host.level);
         Assert.Equal(2, PlayerPrefs.GetInt("clearnumber"));
         NoException();
@@ -175,14 +174,14 @@ public class SceneryTests : Play
         Assert.True(Vector3.Distance(view.transform.position, Tagged("outdoorcam").transform.position) < 0.1f);
         var getitemcam = Tagged("getitemcam");
         TouchOrder();
-        Walk(KeyCode.D, 1.7f);
+        Hold(KeyCode.D, 1.7f);
         Host.Down(KeyCode.Space);
         Assert.Same(getitemcam, view.targetcamera);
         Host.Wait(1.5f);
         Assert.True(view.oldaudio.isPlaying && view.oldaudio.clip.name == "bgm_try");
         Host.Wait(1.5f); Host.Up(KeyCode.Space);
         Assert.Same(Tagged("outdoorcam"), view.targetcamera);
-        Walk(KeyCode.D, 2.5f);
+        Hold(KeyCode.D, 2.5f);
         Host.Down(KeyCode.W);
         Assert.Equal("_pathview", view.targetcamera.name);
         Assert.Equal("path_ext_preschoolgate", view.targetcamera.transform.parent.name);
@@ -229,7 +228,7 @@ public class SceneryTests : Play
         Host.Wait(1);
         Assert.True(Find("display_window1").renderer.enabled && Find("display_window2").renderer.enabled);
 
-        Walk(KeyCode.D, 1.7f);
+        Hold(KeyCode.D, 1.7f);
         var sign = Find("itemsign(Clone)");
         Assert.InRange(sign.transform.position.y, 0.01f, 0.1f);
         Host.Wait(1.8f);
@@ -239,7 +238,7 @@ public class SceneryTests : Play
         Assert.DoesNotContain(Engine.Scene, g => g.name == "itemsign(Clone)");
 
         var scream = Find("spot_view_outdoorscream");
-        void StepBy() { Player.SendMessage("developmove", scream); Walk(KeyCode.D, 0.6f); }
+        void StepBy() { Player.SendMessage("developmove", scream); Hold(KeyCode.D, 0.6f); }
         StepBy();
         Assert.DoesNotContain("[sound] sound_scream", log);
         PlayerPrefs.SetInt("difficult", 1);

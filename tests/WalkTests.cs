@@ -22,7 +22,6 @@ public class WalkTests : Play
         Host.Up(key);
     }
 
-    static void Hold(KeyCode key, float seconds) { Host.Down(key); Host.Wait(seconds); Host.Up(key); }
     static void Take(KeyCode way, string item) { Until(way, () => Lit == item); Hold(KeyCode.Space, 3); }
 
     static readonly (string slot, float x)[] slots = { ("north", 1160), ("mider", 980), ("south", 800) };
