@@ -27,7 +27,7 @@ public static partial class Levels
         ui_foot.Add<uicamera_footcircle>();
         Make("joystick", ui_foot, "joystick").Add<joystick>();
         var ui_item = Make("ui_item", manager, "ui_item").Overlay();
-        var item = ui_item.Add<uicamera_item>();
+        ui_item.Add<uicamera_item>();
         foreach (var slot in new[] { "north", "mider", "south" })
         {
             var camera = Make(slot, ui_item, slot, 0, 0, -20);
@@ -55,7 +55,7 @@ public static partial class Levels
         Make("sourceready", null, "sourceready", 0, -20, 0);
 
         // the ghosts, out of sight until a struggle
-        foreach (var ghost in new[] { "littlegirl", "eunjin", "pianist" }) Ghost(ghost, ghost);
+        foreach (var ghost in new[] { "littlegirl", "eunjin", "pianist" }) Ghost(ghost);
 
         // the roads: the yard outside and the preschool's hall, with a path between them
         var yard = Road("road_outdoor_yard", 0);
@@ -120,9 +120,10 @@ public static partial class Levels
         return path;
     }
 
-    static GameObject Ghost(string name, string tag)
+    // A ghost, tagged by its name.
+    static GameObject Ghost(string name)
     {
-        var ghost = Make(name, null, tag, 0, -10, 0);
+        var ghost = Make(name, null, name, 0, -10, 0);
         ghost.Clips(Clip("struggle_front"), Clip("struggle_back"), Clip("escape_front"), Clip("escape_back"));
         Make("Camera001", ghost, null, 0.8f, 1.5f, 1.5f);
         Make("Camera001.Target", ghost, null, 0, 1.2f, 0);

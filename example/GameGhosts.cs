@@ -6,7 +6,7 @@ public static partial class Levels
 {
     static partial void Ghosts(GameObject manager, GameObject yard, GameObject hall)
     {
-        Ghost("heri", "heri");
+        Ghost("heri");
         var attic = Road("road_preschool2f_attic", 30);
         Path("path_ext_ghostattic", yard, -2);
         Path("path_int_ghostattic", attic, 0);

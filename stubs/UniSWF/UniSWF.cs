@@ -45,7 +45,6 @@ namespace pumpkin.events
         public void removeEventListener(string type, EventCallback callback) => listeners.Remove((type, callback));
         public void addGameObjectEventListener(string type, GameObject target, string method) => messages.Add((type, target, method));
         public void removeGameObjectEventListener(string type, GameObject target, string method) => messages.Remove((type, target, method));
-        public bool hasEventListener(string type) => listeners.Any(l => l.type == type) || messages.Any(m => m.type == type);
 
         public void dispatchEvent(CEvent e)
         {

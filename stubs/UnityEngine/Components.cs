@@ -51,10 +51,7 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
     }
 
-    public class AudioClip : Object
-    {
-        public float length = 1;
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {

@@ -219,7 +219,7 @@ namespace UnityEngine
         // ---- coroutines ----
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { routine = routine, owner = owner };
+            var co = new Coroutine { routine = routine };
             owner.coroutines.Add(co);
             Resume(co);
             return co;

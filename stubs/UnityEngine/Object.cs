@@ -221,7 +221,6 @@ namespace UnityEngine
     public class Coroutine
     {
         internal IEnumerator routine;
-        internal MonoBehaviour owner;
         internal object waiting;
         internal float resumeAt;
         internal int startedFrame;
@@ -234,7 +233,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public Coroutine StartCoroutine_Auto(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

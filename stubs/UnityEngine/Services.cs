@@ -29,10 +29,8 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         internal static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
         public static Vector3 mousePosition { get; internal set; }
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool GetMouseButton(int button) => mouseHeld[button];
         public static bool GetMouseButtonDown(int button) => mouseDown[button];
         public static bool GetMouseButtonUp(int button) => mouseUp[button];
     }
@@ -133,7 +131,6 @@ namespace UnityEngine
         readonly string url;
         string fetched;
         public WWW(string url) { this.url = url; }
-        public string error { get; private set; }
         public string text
         {
             get
@@ -144,7 +141,7 @@ namespace UnityEngine
                     if (!url.StartsWith("file://")) throw new IOException("no network here: " + url);
                     fetched = File.ReadAllText(new Uri(url).LocalPath);
                 }
-                catch (Exception e) { error = e.Message; fetched = ""; }
+                catch (Exception) { fetched = ""; }
                 return fetched;
             }
         }
