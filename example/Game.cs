@@ -61,6 +61,7 @@ public static partial class Levels
         var yard = Road("road_outdoor_yard", 0);
         var hall = Road("road_preschool1f_hall", 10);
         at.startroad = yard;
+        manager.GetComponent<gamemanager>().localroad = yard;
         Geti("scissor", yard, 2);
         Path("path_ext_preschoolgate", yard, 5);
         Path("path_int_preschoolgate", hall, 0);

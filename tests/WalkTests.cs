@@ -239,6 +239,14 @@ public class WalkTests : Play
         for (int i = 0; i < 90 && Manager.myhp == hp; i++) Engine.Step();
         Assert.Equal(hp + 15, Manager.myhp);
         Assert.Equal(rension + 10, Manager.rension);
+
+        Manager.SendMessage("mensionup", 3000f);        // past the limit, running on the start road outdoors: no jack
+        hp = Manager.myhp;
+        Host.Joy(1);
+        Host.Wait(1);
+        Host.Joy(0);
+        Assert.True(Manager.myhp < hp);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("roadjack"));
         NoException();
     }
 }
