@@ -41,11 +41,13 @@ public class SaveTests : Play
         Host.MouseUp("combinebackbtn");
         Assert.NotNull(Road("road_preschool1f_hall").transform.FindChild("spot_geti_scissor"));
         Assert.Null(Host.Clip("savebtn"));
-        Hold(KeyCode.D, 1);
+        Hold(KeyCode.D, 4.2f);                          // to the storeroom door
+        Assert.Equal("spot_usei_storeroom", HintLockTests.Lit()?.name);
 
         Host.Key(KeyCode.Escape);
         Host.Click("slot1window");
         Host.Wait(1);
+        Assert.Null(HintLockTests.Lit());                // what was lit is far from the loaded place
         Assert.Equal(saved, Player.position.x, 2);
         Assert.Equal("road_preschool1f_hall", Player.GetComponent<at>().localroad.name);
         Assert.Equal(scissorslot, Armed());

@@ -170,6 +170,11 @@ public class WalkTests : Play
 
         Host.Wait(0.5f);
         Assert.Equal("path_int_preschoolgate", LitPath);
+        Host.Joy(1);                                    // run out of its reach: it goes dark
+        Host.Wait(1);
+        Host.Joy(0);
+        Assert.Null(LitPath);
+        Until(KeyCode.A, () => LitPath != null);
         Hold(KeyCode.S, 3);
         Assert.Equal("road_outdoor_yard", at.localroad.name);
         Assert.Equal(5, X, 2);

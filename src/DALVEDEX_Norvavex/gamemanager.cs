@@ -408,9 +408,9 @@ public virtual void movesuccess() //게이지가 지정구간에 도달시
 		playerspot.transform.position = mypath.GetComponent<path_commonstate>().pathtarget.transform.FindChild("_pathmark").transform.position;
 		playerspot.SendMessage("setpoint",localroad);
 		
-		movestoprequest();
 		playerfigure.transform.parent.gameObject.GetComponent<at>().nearitem = null; //퀘스트 성취했다면 근처아이템 리셋
 		playerfigure.transform.parent.gameObject.GetComponent<at>().nearpath = null; //퀘스트 성취했다면 근처아이템 리셋
+		movestoprequest();
 		
 		viewcamera.SendMessage("distancechange");
 		ui_screen.SendMessage("distancechange");

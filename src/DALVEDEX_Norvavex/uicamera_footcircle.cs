@@ -31,6 +31,10 @@ public class uicamera_footcircle : MonoBehaviour
 		if(localpath == path) localpath = null;
 	}
 
+	public virtual void movesuccessbefore(){ //이동, 불러오기: 빛나던 패스를 버린다
+		localpath = null;
+	}
+
 	public virtual void movebtnpress(){ //자유로울 때 빛나는 패스로 이동 요청
 		if(localpath != null && transform.parent.gameObject.GetComponent<gamemanager>().playerstate == "freeact"){
 			transform.parent.gameObject.SendMessage("moverequest", localpath);

@@ -14,6 +14,10 @@ public class uicamera_handcircle : MonoBehaviour
 		if(localspot == spot) localspot = null;
 	}
 
+	public virtual void movesuccessbefore(){ //트라이 성공, 이동, 불러오기: 빛나던 스팟을 버린다
+		localspot = null;
+	}
+
 	public virtual void trybtnpress(){ //자유로울 때 빛나는 스팟에 트라이 요청
 		if(localspot != null && transform.parent.gameObject.GetComponent<gamemanager>().playerstate == "freeact"){
 			transform.parent.gameObject.SendMessage("tryrequest", localspot);

@@ -92,6 +92,9 @@ public class uicamera_save : MonoBehaviour
 		PlayerPrefs.SetInt("difficult", PlayerPrefs.GetInt(s+"_difficult"));
 		transform.parent.gameObject.GetComponent<gamemanager>().workprocess = PlayerPrefs.GetFloat(s+"_workprocess");
 		statemessage("stateload", slot);
+		transform.parent.FindChild("ui_hand").SendMessage("movesuccessbefore");
+		transform.parent.FindChild("ui_foot").SendMessage("movesuccessbefore");
+		GameObject.FindGameObjectWithTag("playerspot").SendMessage("setpointself"); //불러온 자리에서 다시 찾는다
 		transform.parent.FindChild("ui_item").SendMessage("armedfresh");
 		GameObject.FindGameObjectWithTag("viewcamera").SendMessage("distancechange");
 	}
