@@ -116,10 +116,12 @@ public class GhostTests : Play
     {
         Start(1);
         Host.Wait(0.5f);
+        var colour = Tagged("heri").transform.FindChild("body").renderer.material.GetColor("_Color");
         foreach (var kind in new[] { "arrow", "repeat" })
         {
             HeriStruggle(kind);
             var heri = Tagged("heri").transform;
+            Assert.Equal(colour, heri.FindChild("body").renderer.material.GetColor("_Color"));   // each catch in her own colour
             Assert.Equal(Figure.position, heri.position);
             Assert.Equal(Figure.eulerAngles.y, heri.eulerAngles.y);
             bool right = Figure.eulerAngles.y < 160;

@@ -31,4 +31,9 @@ public class blacking : MonoBehaviour
 		}
 		if(blackprogress >= 1) enabled = false;
 	}
+
+	public virtual void struggle(string takedir) //다음 위기에서는 원래 색으로
+	{
+		for(int i = 0; blackrenderers != null && i < blackrenderers.Length; i++) ((Renderer)blackrenderers[i]).material.SetColor("_Color", colororigin[i]);
+	}
 }
