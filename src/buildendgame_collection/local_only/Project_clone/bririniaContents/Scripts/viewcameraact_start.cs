@@ -54,6 +54,19 @@ public partial class viewcameraact : MonoBehaviour
 		}
 	}
 
+	//	shake : about the origin while the intensity lasts
+	public virtual void LateUpdate ()
+	{
+		if (shake_intensity > 0)
+		{
+			float s = shake_intensity;
+			transform.position = originPosition + new Vector3(Random.Range(-s, s), Random.Range(-s, s), Random.Range(-s, s));
+			transform.rotation = new Quaternion(originRotation.x + Random.Range(-s, s) * 0.2f, originRotation.y + Random.Range(-s, s) * 0.2f,
+				originRotation.z + Random.Range(-s, s) * 0.2f, originRotation.w + Random.Range(-s, s) * 0.2f);
+			shake_intensity -= shake_decay;
+		}
+	}
+
 	//	intro : the struggle's tutorial, then its fade
 	public virtual void nextcinema ( )
 	{
