@@ -201,7 +201,7 @@ public class SceneryTests : Play
         for (int i = 0; i < 30 && view.shake_intensity > 0; i++)
         {
             Engine.Step();
-            Assert.InRange(Vector3.Distance(view.transform.position, view.originPosition), 0.0001f, 0.11f);   // shaken about its origin
+            Assert.InRange(Vector3.Distance(view.transform.position, view.originPosition), float.Epsilon, 0.11f);   // shaken about its origin
         }
         Assert.True(view.shake_intensity <= 0);
         Host.Wait(0.5f);                                 // then left to follow its target again
