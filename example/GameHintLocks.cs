@@ -20,8 +20,8 @@ public static partial class Levels
     static GameObject HintRoom<T>(string name, GameObject hall, float door, float z, string hint, int hints) where T : Component
     {
         var room = Road("road_preschool1f_" + name, z);
-        Path("path_int_" + name, hall, door);
-        Path("path_ext_" + name, room, 0);
+        Path("path_ext_" + name, hall, door);
+        Path("path_int_" + name, room, 0);
         var group = Make("hint_" + hint, room, "hint_" + hint, 1, 0, 1);
         for (int i = 0; i < hints; i++) Make(hint + i, group, null, i * 0.2f, 1.5f).Mesh();
         Lock<T>(name, room, 3);

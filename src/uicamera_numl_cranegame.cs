@@ -203,16 +203,17 @@ public class uicamera_numl_cranegame : MonoBehaviour {
 	}
 
 	public virtual void puzzleremove(){
-		for (int i=0;i<4;i++){				    	
-					   removeswf("num"+i+"clip");
-					   removeswf("up"+i+"btn");
-					   removeswf("down"+i+"btn");	     
+		hookstate="s";
+		for (int i=1;i<6;i++){				    	
+					   removeswf("doll"+i);
 					}
-      removeswf("puzzleback");
-      removeswf("unpackbtn");
-      removeswf("returnbtn");
+      removeswf("craneback");
+      removeswf("hook");
+      removeswf("cranefront");
+      removeswf("btn_l");
+      removeswf("btn_r");
+      removeswf("btn_c");
       removeswf("successclip");	
-      removeswf("unpackbtngreen");		
 	}
 
 	public virtual void successarrange(){

@@ -184,11 +184,20 @@ public class GhostTests : Play
         Caught("eunjin");
         Assert.Empty(GameObject.FindGameObjectsWithTag("roadjack"));
 
+        Manager.transform.FindChild("ui_item").SendMessage("keepitem", Named("geti", "spot_geti_scissor"));  // as the developer GUI does
+        var slot = new[] { "north", "mider", "south" }.Single(s => Host.Clip(s + "_armed") != null);
+        Host.MouseDown(slot + "_armed");                 // the rest jack catches the player holding an item
         Manager.SendMessage("rensionup", 3001f);
         for (int t = 0; t < 30 && GameObject.FindGameObjectsWithTag("restjack").Length == 0; t++) Host.Wait(0.1f);
         Assert.Single(GameObject.FindGameObjectsWithTag("restjack"));
         Host.Wait(2);
+        Engine.MouseButton(false);                       // and lifts the finger
         Caught("pianist");
+        Host.MouseDown(slot + "_armed");                 // the next drag is dealt with once
+        Host.Mouse(640, 500);
+        Host.MouseUp("combinebackbtn");
+        Assert.Single(log, l => l.StartsWith("dragprocess"));
+        Assert.Equal(Manager.localroad.transform, Named("geti", "spot_geti_scissor").transform.parent);
     }
 
     [Fact]
@@ -200,6 +209,7 @@ public class GhostTests : Play
         Hold(KeyCode.D, 1.5f);
         Hold(KeyCode.Space, 0.5f);
         Assert.True(Figure.animation.IsPlaying("jackevade"));
+        Assert.Empty(GameObject.FindGameObjectsWithTag("jacks"));
         Host.Wait(2);
         Assert.Equal("freeact", Manager.playerstate);
         Assert.Empty(GameObject.FindGameObjectsWithTag("jacks"));

@@ -11,7 +11,7 @@ public class HintLockTests : Play
     {
         Start(1);
         Host.Wait(1);
-        Tagged("playerspot").SendMessage("developmove", Engine.Scene.First(g => g.name == "path_ext_" + room));
+        Tagged("playerspot").SendMessage("developmove", Engine.Scene.First(g => g.name == "path_int_" + room));
         Hold(KeyCode.D, 2.5f);
         Assert.Equal("spot_numl_" + room, Lit()?.name);
         Hold(KeyCode.Space, 3);

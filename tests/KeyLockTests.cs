@@ -101,6 +101,7 @@ public class KeyLockTests : Play
         Host.MouseUp("btn_r");
         Host.Click("btn_c");
         Unlocked();
+        Assert.Empty(spot.transform.FindChild("puzzle").GetComponent<MovieClipOverlayCameraBehaviour>().stage.shown);
         Assert.Contains("lit: spot=spot_geti_doll ", Host.Show());
         Assert.NotNull(spot.transform.parent.FindChild("spot_geti_doll"));
     }

@@ -63,7 +63,7 @@ public class SaveTests : Play
     {
         Start(1);
         Host.Wait(1);
-        Tagged("playerspot").SendMessage("developmove", Engine.Scene.First(g => g.name == "path_ext_playroom"));
+        Tagged("playerspot").SendMessage("developmove", Engine.Scene.First(g => g.name == "path_int_playroom"));
         Hold(KeyCode.D, 2.5f);
         Hold(KeyCode.Space, 3);
         var dial = Enumerable.Range(0, 5).Select(i => Host.Clip("num" + i + "clip").currentFrame).ToArray();

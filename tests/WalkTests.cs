@@ -37,6 +37,9 @@ public class WalkTests : Play
         Host.MouseUp("combinebackbtn");
     }
 
+    // Counts the closes of the item detail view that reach the manager.
+    class Closes : MonoBehaviour { public int count; void detailcloserequest() => count++; }
+
     [Fact]
     public void Walking_moves_along_the_road_and_lights_the_nearest_spot_and_path_in_reach()
     {
@@ -188,6 +191,7 @@ public class WalkTests : Play
         Start(1);
         Host.Wait(0.5f);
         foreach (var item in new[] { "spot_geti_scissor", "spot_geti_battery", "spot_geti_torch" }) Take(KeyCode.D, item);
+        var closes = Manager.gameObject.AddComponent<Closes>();
 
         Drag(Slot("spot_geti_scissor"), Slot("spot_geti_battery"));
         Assert.Equal("notcombine", Said);
@@ -214,10 +218,12 @@ public class WalkTests : Play
         Assert.Equal("spot_geti_scissor", Said);
         Host.Click("yesnoback");
         Assert.Equal("freeact", Manager.playerstate);
+        Assert.Equal(2, closes.count);
 
         Drag(scissor, null);
         Assert.Equal("road_outdoor_yard", Item("spot_geti_scissor").transform.parent.name);
         Assert.Equal(X, Item("spot_geti_scissor").transform.position.x);
+        Assert.Equal(1, Item("spot_geti_scissor").transform.rotation.w, 3);
         Assert.Equal("item_frame", Host.Clip(scissor).symbol);
         NoException();
     }

@@ -196,7 +196,7 @@ public virtual void trystoprequest() //퀘스트 종료시 백그라운드 상�
 	{
 		//백그라운드 상태로 초기화
 		hands = GameObject.FindGameObjectsWithTag("jacks");
-		for (var h = 0; h < hands.Length -1; h++) {
+		for (var h = 0; h < hands.Length; h++) {
 			hands[h].SendMessage("terminate");
 		}
 		
@@ -234,7 +234,7 @@ public virtual void successstoprequest() //퀘스트 종료시 백그라운드 �
 	{
 		//백그라운드 상태로 초기화
 		hands = GameObject.FindGameObjectsWithTag("jacks");
-		for (var h = 0; h < hands.Length -1; h++) {
+		for (var h = 0; h < hands.Length; h++) {
 			hands[h].SendMessage("terminate");
 		}
 		

@@ -453,6 +453,7 @@ public class uicamera_item : MonoBehaviour{
 		stage.removeChild(combinebackbtn);
 	}
 	public void dragremove(){
+		combinebackbtn.removeGameObjectEventListener(pumpkin.events.MouseEvent.MOUSE_UP,gameObject,"dragprocess");
 		stage.removeChild(drag_drop);
 		stage.removeChild(drag_combine);
 		stage.removeChild(combineback);
@@ -496,7 +497,7 @@ public class uicamera_item : MonoBehaviour{
 		northcamera.SendMessage("closedetail");
 		midercamera.SendMessage("closedetail");
 		southcamera.SendMessage("closedetail");
-		yesnoback.removeGameObjectEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, gameObject,"northdetailclose");
+		yesnoback.removeGameObjectEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, gameObject,"detailclose");
 		yesnoback.removeGameObjectEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, gameObject,"miderdetailclose");
 		yesnoback.removeGameObjectEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, gameObject,"southdetailclose");
 		stage.removeChild(yesnoback);

@@ -43,6 +43,7 @@ public class spot_geticommon : MonoBehaviour
             gameObject.tag = ((UnityEngine.Object)gameObject).name.Substring(5, 4).ToString();
         }
         scaleorigin = transform.localScale;
+        rotateorigin = transform.rotation;
         colororigin = renderer.materials[0].GetColor("_Color");
         colorstrong = colororigin;
         colorstrong.r = 1;
