@@ -204,6 +204,7 @@ public class uicamera_numl_cranegame : MonoBehaviour {
 
 	public virtual void puzzleremove(){
 		hookstate="s";
+		suc=false;
 		for (int i=1;i<6;i++){				    	
 					   removeswf("doll"+i);
 					}

@@ -95,6 +95,7 @@ public class KeyLockTests : Play
     public void Cranegame_drops_the_hook_on_the_marked_doll_and_gives_it()
     {
         Open("cranegame");
+        Manager.transform.FindChild("ui_save").SendMessage("savego", 1);   // a slot saved before the win
         var doll = Enumerable.Range(1, 5).Select(i => Host.Clip("doll" + i)).Single(d => d.currentFrame == 1);
         Host.MouseDown("btn_r");
         for (int i = 0; i < 300 && Host.Clip("hook").x < doll.x - 20; i++) Host.Wait(1 / 30f);
@@ -104,5 +105,14 @@ public class KeyLockTests : Play
         Assert.Empty(spot.transform.FindChild("puzzle").GetComponent<MovieClipOverlayCameraBehaviour>().stage.shown);
         Assert.Contains("lit: spot=spot_geti_doll ", Host.Show());
         Assert.NotNull(spot.transform.parent.FindChild("spot_geti_doll"));
+        Host.Key(KeyCode.Escape);                       // back to the slot saved before the win, and try again:
+        Host.Click("slot1window");
+        Host.Wait(1);
+        Hold(KeyCode.Space, 3);
+        var y = Host.Clip("hook").y;
+        Host.Click("btn_c");                            // dropped on no doll, the hook lifts nothing
+        Host.Wait(3);
+        Assert.Equal(y, Host.Clip("hook").y);
+        Assert.False(spot.GetComponent<spot_numlcommon>().isunlock);
     }
 }

@@ -52,6 +52,7 @@ public class SaveTests : Play
         Assert.Equal("road_preschool1f_hall", Player.GetComponent<at>().localroad.name);
         Assert.Equal(scissorslot, Armed());
         Assert.NotNull(Road("road_preschool1f_hall").transform.FindChild("spot_geti_hoe"));
+        Assert.Equal(Vector3.one, Road("road_preschool1f_hall").transform.FindChild("spot_geti_hoe").localScale);   // at its size on the road
         Assert.NotNull(Host.Clip("savebtn"));            // back inside the pillar
         Hold(KeyCode.D, 4.7f);                          // the hoe is in reach again where it lay
         Assert.Equal("spot_geti_hoe", Manager.transform.FindChild("ui_hand").GetComponent<uicamera_handcircle>().localspot?.name);

@@ -139,6 +139,7 @@ public class spot_geticommon : MonoBehaviour
 
     public virtual System.Collections.IEnumerator  stateload(float slot)
     {
+        transform.localScale = scaleorigin;
         if (PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent")).Substring(0, 4).ToString() == "road")
         {
             string parentname = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent"));
