@@ -185,7 +185,7 @@ public class GhostTests : Play
         Assert.Empty(GameObject.FindGameObjectsWithTag("roadjack"));
 
         Manager.transform.FindChild("ui_item").SendMessage("keepitem", Named("geti", "spot_geti_scissor"));  // as the developer GUI does
-        var slot = new[] { "north", "mider", "south" }.Single(s => Host.Clip(s + "_armed") != null);
+        var slot = SaveTests.Armed();
         Host.MouseDown(slot + "_armed");                 // the rest jack catches the player holding an item
         Manager.SendMessage("rensionup", 3001f);
         for (int t = 0; t < 30 && GameObject.FindGameObjectsWithTag("restjack").Length == 0; t++) Host.Wait(0.1f);

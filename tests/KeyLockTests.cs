@@ -95,7 +95,7 @@ public class KeyLockTests : Play
     public void Cranegame_drops_the_hook_on_the_marked_doll_and_gives_it()
     {
         Open("cranegame");
-        Manager.transform.FindChild("ui_save").SendMessage("savego", 1);   // a slot saved before the win
+        SaveTests.UiSave.SendMessage("savego", 1);   // a slot saved before the win
         var doll = Enumerable.Range(1, 5).Select(i => Host.Clip("doll" + i)).Single(d => d.currentFrame == 1);
         Host.MouseDown("btn_r");
         for (int i = 0; i < 300 && Host.Clip("hook").x < doll.x - 20; i++) Host.Wait(1 / 30f);

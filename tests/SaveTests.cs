@@ -6,9 +6,9 @@ using Xunit;
 public class SaveTests : Play
 {
     static Transform Player => Tagged("playerspot").transform;
-    static GameObject UiSave => Manager.transform.FindChild("ui_save").gameObject;
+    internal static GameObject UiSave => Manager.transform.FindChild("ui_save").gameObject;
     static GameObject Road(string name) => GameObject.FindGameObjectsWithTag("road").Single(r => r.name == name);
-    static string Armed() => new[] { "north", "mider", "south" }.Single(s => Host.Clip(s + "_armed") != null);
+    internal static string Armed() => new[] { "north", "mider", "south" }.Single(s => Host.Clip(s + "_armed") != null);
 
     [Fact]
     public void Pillar_save_button_saves_a_slot_and_escape_loads_the_player_and_items_back()
