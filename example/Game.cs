@@ -67,7 +67,7 @@ public static partial class Levels
         Path("path_int_preschoolgate", hall, 0);
         Geti("hoe", hall, 3);
 
-        // the jobs' parts of the scene, each in a file of its own
+        // the parts of the scene, each in a file of its own
         Walk(manager, yard, hall);
         Ghosts(manager, yard, hall);
         Save(manager, yard, hall);

@@ -1,4 +1,4 @@
-// Level 1, the save pillar (job 21): a trigger box on the hall road that tells ui_foot to show the save button.
+// Level 1, the save pillar: a trigger box on the hall road that tells ui_foot to show the save button.
 using UnityEngine;
 
 public static partial class Levels

@@ -1,4 +1,4 @@
-// The key locks of level 1 (job 13): the safe, the piano toy, the crane's power and the crane game, each opened by a
+// The key locks of level 1: the safe, the piano toy, the crane's power and the crane game, each opened by a
 // held try at its spot and solved from what the puzzle shows or plays.
 using System.Linq;
 using UnityEngine;
