@@ -71,9 +71,8 @@ public class Playeranim : MonoBehaviour {
 		{
 			(animation).Rewind("tryitem");
 			//z축만 계산.
-			var tempfloat=spot.transform.position.z+0.13f;
 			var tempvec=transform.position;
-			tempvec.z=tempfloat;
+			tempvec.z=spot.transform.position.z+0.13f;
 			transform.position=tempvec;
 			
 			transform.LookAt(new Vector3(spot.transform.position.x,transform.position.y,spot.transform.position.z));
@@ -183,7 +182,7 @@ public class Playeranim : MonoBehaviour {
 		animation.CrossFade("cinema",0.2f);
 		transform.rotation=targetcinema.transform.rotation;
 		yield return null;
-		(transform.parent).transform.position=((Transform)targetcinema.transform.parent).transform.position;
+		(transform.parent).transform.position=targetcinema.transform.parent.transform.position;
 		(transform).transform.position=targetcinema.transform.position;
 	}
 	

@@ -68,22 +68,22 @@ public class at:MonoBehaviour{
 				nearitem=obj;
 				obj.gameObject.SendMessage("bright",true);
 		}else{
-				var noget=0.0f;
-				var getso=0.0f;
+				var newdistance=0.0f;
+				var neardistance=0.0f;
 				
 				if(obj.gameObject.tag!="geti")
 				{
-					noget=Vector3.Distance(obj.transform.FindChild("_spotmark").position,transform.position);
+					newdistance=Vector3.Distance(obj.transform.FindChild("_spotmark").position,transform.position);
 				}else{
-					noget=Vector3.Distance(obj.transform.position,transform.position);
+					newdistance=Vector3.Distance(obj.transform.position,transform.position);
 				}
 				if(nearitem.gameObject.tag!="geti")
 				{
-					getso=Vector3.Distance(nearitem.transform.FindChild("_spotmark").position,transform.position);
+					neardistance=Vector3.Distance(nearitem.transform.FindChild("_spotmark").position,transform.position);
 				}else{
-					getso=Vector3.Distance(nearitem.transform.position,transform.position);
+					neardistance=Vector3.Distance(nearitem.transform.position,transform.position);
 				}
-				if(noget<getso){
+				if(newdistance<neardistance){
 					nearitem.gameObject.SendMessage("bright",false);
 					nearitem=obj;
 					obj.gameObject.SendMessage("bright",true);
@@ -106,9 +106,9 @@ public class at:MonoBehaviour{
 				nearpath=obj;
 				nearpath.gameObject.SendMessage("bright",true);
 		}else{
-				var noget=Vector3.Distance(obj.transform.FindChild("_pathmark").position,transform.position);
-				var getso=Vector3.Distance(nearpath.transform.FindChild("_pathmark").position,transform.position);
-				if(noget<getso){
+				var newdistance=Vector3.Distance(obj.transform.FindChild("_pathmark").position,transform.position);
+				var neardistance=Vector3.Distance(nearpath.transform.FindChild("_pathmark").position,transform.position);
+				if(newdistance<neardistance){
 					nearpath.gameObject.SendMessage("bright",false);
 					nearpath=obj;
 					nearpath.gameObject.SendMessage("bright",true);
@@ -215,9 +215,8 @@ public class at:MonoBehaviour{
 	}
 	
 	public void restjackcreat(){
-		GameObject[] ddd=null;
-		ddd=GameObject.FindGameObjectsWithTag("restjack");
-		if(ddd.Length==0)
+		GameObject[] restjacks=GameObject.FindGameObjectsWithTag("restjack");
+		if(restjacks.Length==0)
 		{
 			var restjack=(GameObject)Instantiate(Resources.Load("prefab/restjack", typeof(GameObject)));
 			restjack.transform.position=transform.position;

@@ -131,9 +131,9 @@ public class developgui : MonoBehaviour {
 		if(GUI.Button(new Rect(300,175,100,30),"deletedata")) PlayerPrefs.DeleteAll();
 	}
 	
-	public virtual void developmove(GameObject develop1target) {
+	public virtual void developmove(GameObject target) {
 		
-		GameObject.FindGameObjectWithTag("playerspot").SendMessage("developmove",develop1target);
+		GameObject.FindGameObjectWithTag("playerspot").SendMessage("developmove",target);
 		GameObject.FindGameObjectWithTag("viewcamera").SendMessage("distancechange");
 	}
 

@@ -528,8 +528,7 @@ public virtual void strugglego(GameObject figure){ //위기시 무엇을 보는 
 				ui_struggle.SendMessage("repeatgo"); //위기극복 발동
 			}
 			
-			GameObject thisfigure = null;
-			thisfigure = figure;
+			GameObject thisfigure = figure;
 			flashhide();
 			
 			playerfigure.SendMessage("senddirection",direction);

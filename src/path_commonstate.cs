@@ -44,13 +44,13 @@ public class path_commonstate:MonoBehaviour{
 	}
 	public void spacerepeat(){
 		olddistance=localdistance;
-		float datewalk=0.0f;
+		float rundistance=0.0f;
 		if(runpoint!=null){
-			datewalk=Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position,runpoint.gameObject.transform.position);
+			rundistance=Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position,runpoint.gameObject.transform.position);
 		}
 		
 		var playdistance=Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position,pathmark.gameObject.transform.position);
-		localdistance=datewalk;
+		localdistance=rundistance;
 		if(playdistance<0.7f){
 			GameObject.FindGameObjectWithTag("playerspot").SendMessage("nearpathrepeat",this.gameObject);
 		}else{

@@ -118,12 +118,10 @@ public class restjack : MonoBehaviour {
 	
 	
 	public void clearjacks (){
-		GameObject[] clearjacks;
+		GameObject[] restjacks = GameObject.FindGameObjectsWithTag("restjack");
 		
-		clearjacks = GameObject.FindGameObjectsWithTag("restjack");
-		
-		for(int i=0; i<clearjacks.Length; i++)
-			GameObject.Destroy(clearjacks[i]);
+		for(int i=0; i<restjacks.Length; i++)
+			GameObject.Destroy(restjacks[i]);
 	}
 	
 	public void catchplayer (){

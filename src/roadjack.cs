@@ -138,12 +138,10 @@ public class roadjack : MonoBehaviour {
 	}
 	
 	public void clearjacks (){
-		GameObject[] clearjacks;
+		GameObject[] roadjacks = GameObject.FindGameObjectsWithTag("roadjack");
 		
-		clearjacks = GameObject.FindGameObjectsWithTag("roadjack");
-		
-		for(int i=0; i<clearjacks.Length; i++)
-			GameObject.Destroy(clearjacks[i]);
+		for(int i=0; i<roadjacks.Length; i++)
+			GameObject.Destroy(roadjacks[i]);
 	}
 	
 	public void catchplayer (){

@@ -66,7 +66,6 @@ public class strugglefigure : MonoBehaviour
 	
 	public virtual void Update () 
 	{
-		 bool tf = true;
 		
 		rightcamera.transform.LookAt(righttarget.transform);
 		float offsetxr = rightcamera.transform.localPosition.x * -1;
@@ -95,7 +94,7 @@ public class strugglefigure : MonoBehaviour
 		copypositiondzt.z = offsetzrt;					
 		lefttarget.transform.localPosition = copypositiondzt;
 		strugglecamera.transform.LookAt(struggletarget.transform);
-		if ( mirror == tf )
+		if ( mirror )
 		{			
 			strugglecamera.transform.position = leftcamera.transform.position;
 			struggletarget.transform.position = lefttarget.transform.position;	
