@@ -12,29 +12,29 @@ public class introgain : MonoBehaviour
     public virtual void  eye_close()
     {
         // Changes both GameObjects renderer material main texture to the closed eyes texture
-        gaineyeleft.renderer.material.mainTexture = ((Texture) (Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineye_close"), typeof(Texture)) as Texture));
-        gaineyeright.renderer.material.mainTexture = ((Texture) (Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineye_close"), typeof(Texture)) as Texture));
+        gaineyeleft.renderer.material.mainTexture = Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineye_close"), typeof(Texture)) as Texture;
+        gaineyeright.renderer.material.mainTexture = Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineye_close"), typeof(Texture)) as Texture;
     }
     
     public virtual void  eyes_normal()
     {
         // Changes both GameObjects renderer material main texture to the eye normal textures
-        gaineyeleft.renderer.material.mainTexture = ((Texture)(Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_normal"), typeof(Texture)) as Texture));
-        gaineyeright.renderer.material.mainTexture = ((Texture)(Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_normal"), typeof(Texture)) as Texture));
+        gaineyeleft.renderer.material.mainTexture = Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_normal"), typeof(Texture)) as Texture;
+        gaineyeright.renderer.material.mainTexture = Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_normal"), typeof(Texture)) as Texture;
     }
     
     public virtual void  eyes_right()
     {
         // Changes both GameObjects renderer material main texture to the eye look right textures
-        gaineyeleft.renderer.material.mainTexture = ((Texture)(Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_right"), typeof(Texture)) as Texture));
-        gaineyeright.renderer.material.mainTexture = ((Texture)(Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_left"), typeof(Texture)) as Texture));
+        gaineyeleft.renderer.material.mainTexture = Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_right"), typeof(Texture)) as Texture;
+        gaineyeright.renderer.material.mainTexture = Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_left"), typeof(Texture)) as Texture;
     }
     
     public virtual void  eyes_left()
     {
         // Changes both GameObjects renderer material main texture to the eye look left textures
-        gaineyeleft.renderer.material.mainTexture = ((Texture)(Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_left"), typeof(Texture)) as Texture));
-        gaineyeright.renderer.material.mainTexture = ((Texture)(Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_right"), typeof(Texture)) as Texture));
+        gaineyeleft.renderer.material.mainTexture = Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_left"), typeof(Texture)) as Texture;
+        gaineyeright.renderer.material.mainTexture = Resources.Load(RuntimeServices.op_Addition("eyes/", "gaineyes_right"), typeof(Texture)) as Texture;
     }
     
     public virtual void  Main()

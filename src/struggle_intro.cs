@@ -330,10 +330,9 @@ using UnityEngine;
 		public virtual  void swipe(string finger) 
 		{
 
-			string str = finger;
-			string str2 = ((object)boxarray[(int)unvisiblenum]).ToString();
+			string ordername = boxarray[(int)unvisiblenum].ToString();
 			
-			if(str == str2){
+			if(finger == ordername){
 				
 				clearclip.gotoAndPlay(1);
 				clearclip.x = stage.getChildByName("orderbox" + unvisiblenum).x;

@@ -59,7 +59,7 @@ using UnityEngine;
 			GameObject.FindGameObjectWithTag("viewcamera").SendMessage("oneshotsound", "surp_" + ghostname);
 			GameObject.FindGameObjectWithTag("viewcamera").SendMessage("shocksound");
 			
-			Transform cam = (transform.gameObject.transform.FindChild("cam") as Transform);
+			Transform cam = transform.gameObject.transform.FindChild("cam");
 			
 			GameObject.FindGameObjectWithTag("viewcamera").SendMessage("surpon", cam.transform);
 			GameObject.FindGameObjectWithTag("playerfigure").gameObject.SendMessage("rotateforce", cam.transform);

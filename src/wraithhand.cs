@@ -21,9 +21,9 @@ using UnityEngine;
 			int ran = UnityEngine.Random.Range(0, 5);
 			jackaudio.clip = Resources.Load("Sound/wraith_jack" + ran, typeof(AudioClip)) as AudioClip;
 			
-			float ini = PlayerPrefs.GetInt("difficult") * 0.2f ;
+			float volumedrop = PlayerPrefs.GetInt("difficult") * 0.2f ;
 			
-			AudioSource.PlayClipAtPoint(jackaudio.clip, transform.position, 1 - ini);
+			AudioSource.PlayClipAtPoint(jackaudio.clip, transform.position, 1 - volumedrop);
 			
 			
 		}
