@@ -64,8 +64,8 @@ public class uicamera_item : MonoBehaviour{
 		hh = Screen.height;
 		per_x = ww/1280;
 		per_y = hh/800;		
-		playerspot = GameObject.FindGameObjectWithTag("playerspot") as GameObject;
-		viewcamera = GameObject.FindGameObjectWithTag("viewcamera") as GameObject;
+		playerspot = GameObject.FindGameObjectWithTag("playerspot");
+		viewcamera = GameObject.FindGameObjectWithTag("viewcamera");
 
 		northcamera = transform.FindChild("north").gameObject;
 		midercamera = transform.FindChild("mider").gameObject;
@@ -94,11 +94,10 @@ public class uicamera_item : MonoBehaviour{
 		CombineArrowMath();
 	}
 
-	public void northarm(bool boo){
-		bool arm = true;
+	public void northarm(bool armed){
 		removeswf("north_armed");
 		removeswf("north");
-		if (boo == arm) {
+		if (armed) {
 			north_armed = new MovieClip("Flashs/itemcircle.swf:"+"item_armed");
 			north_armed.name = "north_armed";
 			north_armed.buttonMode = true;
@@ -113,11 +112,10 @@ public class uicamera_item : MonoBehaviour{
 			itemswfinit(north);
 		}
 	}
-	public void miderarm(bool boo){
-		bool arm = true;
+	public void miderarm(bool armed){
 		removeswf("mider_armed");
 		removeswf("mider");
-		if (boo == arm) {
+		if (armed) {
 			mider_armed = new MovieClip("Flashs/itemcircle.swf:"+"item_armed");
 			mider_armed.name = "mider_armed";
 			mider_armed.buttonMode = true;
@@ -132,11 +130,10 @@ public class uicamera_item : MonoBehaviour{
 			itemswfinit(mider);
 		}
 	}
-	public void southarm(bool boo){
-		bool arm = true;
+	public void southarm(bool armed){
 		removeswf("south_armed");
 		removeswf("south");
-		if (boo == arm) {
+		if (armed) {
 			south_armed = new MovieClip("Flashs/itemcircle.swf:"+"item_armed");
 			south_armed.name = "south_armed";
 			south_armed.buttonMode = true;
@@ -159,7 +156,7 @@ public class uicamera_item : MonoBehaviour{
 	public void itemswfinit(MovieClip targetswf){
 		targetswf.scaleX = per_x;
 		targetswf.scaleY = per_x;
-		targetswf.y = 120*per_y;
+		targetswf.y = slotterm_t*per_y;
 		stage.addChild(targetswf);
 	}
 
@@ -531,12 +528,12 @@ public class uicamera_item : MonoBehaviour{
 				== targetcamera.transform.GetChild(0).gameObject.GetComponent<spot_geticommon>().combineobject &&
 				startcamera.transform.GetChild(0).gameObject.GetComponent<spot_geticommon>().combineobject!= String.Empty) {
 				Debug.Log("combine success name is : "	+startcamera.transform.GetChild(0).gameObject.GetComponent<spot_geticommon>().combineobject);
-				GameObject resultspotname = (GameObject.FindGameObjectWithTag("sourceready").transform.FindChild("spot_geti_"+startcamera.transform.GetChild(0).gameObject.GetComponent<spot_geticommon>().combineobject)).gameObject;
+				GameObject resultspot = (GameObject.FindGameObjectWithTag("sourceready").transform.FindChild("spot_geti_"+startcamera.transform.GetChild(0).gameObject.GetComponent<spot_geticommon>().combineobject)).gameObject;
 				itemremove(startcamera);
 				itemremove(targetcamera);
-				keepitem(resultspotname);
+				keepitem(resultspot);
 				viewcamera.SendMessage("oneshotsound","success_numl");
-				transform.gameObject.SendMessage(resultspotname.transform.parent.gameObject.name.Substring(0,5)+"detailrequest");
+				transform.gameObject.SendMessage(resultspot.transform.parent.gameObject.name.Substring(0,5)+"detailrequest");
 			}else{
 				Debug.Log ("emptyitem");
 				transform.parent.gameObject.SendMessage("combinefalserequest");

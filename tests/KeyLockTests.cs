@@ -17,7 +17,7 @@ public class KeyLockTests : Play
         Tagged("playerspot").SendMessage("developmove", spot);
         var hand = Manager.transform.FindChild("ui_hand").GetComponent<uicamera_handcircle>();
         Host.Down(KeyCode.D);
-        for (int i = 0; i < 30 && hand.localspot != spot; i++) Host.Wait(1 / 30f);
+        for (int i = 0; i < 30 && hand.localspot != spot; i++) Host.Wait(Engine.FrameTime);
         Host.Up(KeyCode.D);
         Assert.Equal(spot, hand.localspot);
         Host.Down(KeyCode.Space);
@@ -98,7 +98,7 @@ public class KeyLockTests : Play
         SaveTests.UiSave.SendMessage("savego", 1);   // a slot saved before the win
         var doll = Enumerable.Range(1, 5).Select(i => Host.Clip("doll" + i)).Single(d => d.currentFrame == 1);
         Host.MouseDown("btn_r");
-        for (int i = 0; i < 300 && Host.Clip("hook").x < doll.x - 20; i++) Host.Wait(1 / 30f);
+        for (int i = 0; i < 300 && Host.Clip("hook").x < doll.x - 20; i++) Host.Wait(Engine.FrameTime);
         Host.MouseUp("btn_r");
         Host.Click("btn_c");
         Unlocked();
