@@ -79,7 +79,7 @@ public class uicamera_numl_adviseroom : MonoBehaviour
 	
 	public virtual void passwordinit()
 	{
-		localstring=((int)Random.Range(1111,9999)).ToString();
+		localstring=Random.Range(1111,9999).ToString();
 		if(PlayerPrefs.GetInt("difficult")==0)
 			pick=2;
 		else pick=Random.Range(0,4);
@@ -377,7 +377,7 @@ public class uicamera_numl_adviseroom : MonoBehaviour
 	
 	public  virtual void randomtak()
 	{
-		int soundnumber=(int)Random.Range(0,7);
+		int soundnumber=Random.Range(0,7);
 		GameObject.FindGameObjectWithTag("viewcamera").SendMessage("oneshotsound","tak"+soundnumber);
 	}
 
@@ -386,7 +386,7 @@ public class uicamera_numl_adviseroom : MonoBehaviour
 	{
 		for(int i=target.Length- 1;i> 0;i--)
 		{
-			int j=(int)Random.Range(0,i);
+			int j=Random.Range(0,i);
 			
 			int t=target[i];
 			target[i]=target[j];

@@ -167,8 +167,8 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 	}
 	public virtual void  puzzleopen (  )
 	{
-		string num = "bossroom";
-		puzzleback = new MovieClip("Flashs/numl_" + num + ".swf:" + "background");
+		string puzzlename = "bossroom";
+		puzzleback = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "background");
 		puzzleback.x = 0f;
 		puzzleback.y = 0f;
 		puzzleback.scaleX = 2f * per_x;
@@ -176,35 +176,35 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 		puzzleback.name = "puzzleback";
 		puzzleback.looping = false;
 		puzzleswfinit(puzzleback);
-		num0clip = new MovieClip("Flashs/numl_" + num + ".swf:" + "numberclip");
+		num0clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
 		num0clip.x = 359f * per_x;
 		num0clip.y = 301f * per_y;
 		num0clip.scaleX = 2f * per_x;
 		num0clip.scaleY = 2f * per_y;
 		num0clip.name = "num" + "0" + "clip";
 		puzzleswfinit(num0clip);
-		num1clip = new MovieClip("Flashs/numl_" + num + ".swf:" + "numberclip");
+		num1clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
 		num1clip.x = 477f * per_x;
 		num1clip.y = 311f * per_y;
 		num1clip.scaleX = 2f * per_x;
 		num1clip.scaleY = 2f * per_y;
 		num1clip.name = "num" + "1" + "clip";
 		puzzleswfinit(num1clip);
-		num2clip = new MovieClip("Flashs/numl_" + num + ".swf:" + "numberclip");
+		num2clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
 		num2clip.x = 600f * per_x;
 		num2clip.y = 315.4f * per_y;
 		num2clip.scaleX = 2f * per_x;
 		num2clip.scaleY = 2f * per_y;
 		num2clip.name = "num" + "2" + "clip";
 		puzzleswfinit(num2clip);
-		num3clip = new MovieClip("Flashs/numl_" + num + ".swf:" + "numberclip");
+		num3clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
 		num3clip.x = 727.4f * per_x;
 		num3clip.y = 324.4f * per_y;
 		num3clip.scaleX = 2f * per_x;
 		num3clip.scaleY = 2f * per_y;
 		num3clip.name = "num" + "3" + "clip";
 		puzzleswfinit(num3clip);
-		up0btn = new MovieClip("Flashs/numl_" + num + ".swf:" + "btn_up");
+		up0btn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_up");
 		up0btn.x = 398f * per_x;
 		up0btn.y = 330.9f * per_y;
 		up0btn.scaleX = 0.4f * per_x;
@@ -212,7 +212,7 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 		up0btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "up" + "0" + "btnpress");
 		up0btn.name = "up" + "0" + "btn";
 		puzzleswfinit(up0btn);
-		up1btn = new MovieClip("Flashs/numl_" + num + ".swf:" + "btn_up");
+		up1btn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_up");
 		up1btn.x = 517.9f * per_x;
 		up1btn.y = 336.9f * per_y;
 		up1btn.scaleX = 0.4f * per_x;
@@ -220,7 +220,7 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 		up1btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "up" + "1" + "btnpress");
 		up1btn.name = "up" + "1" + "btn";
 		puzzleswfinit(up1btn);
-		up2btn = new MovieClip("Flashs/numl_" + num + ".swf:" + "btn_up");
+		up2btn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_up");
 		up2btn.x = 639.9f * per_x;
 		up2btn.y = 344.9f * per_y;
 		up2btn.scaleX = 0.4f * per_x;
@@ -228,7 +228,7 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 		up2btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "up" + "2" + "btnpress");
 		up2btn.name = "up" + "2" + "btn";
 		puzzleswfinit(up2btn);
-		up3btn = new MovieClip("Flashs/numl_" + num + ".swf:" + "btn_up");
+		up3btn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_up");
 		up3btn.x = 763.9f * per_x;
 		up3btn.y = 352.9f * per_y;
 		up3btn.scaleX = 0.4f * per_x;
@@ -236,7 +236,7 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 		up3btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "up" + "3" + "btnpress");
 		up3btn.name = "up" + "3" + "btn";
 		puzzleswfinit(up3btn);
-		down0btn = new MovieClip("Flashs/numl_" + num + ".swf:" + "btn_down");
+		down0btn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_down");
 		down0btn.x = 395.9f * per_x;
 		down0btn.y = 480.9f * per_y;
 		down0btn.scaleX = 2f * per_x;
@@ -244,7 +244,7 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 		down0btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "down" + "0" + "btnpress");
 		down0btn.name = "down" + "0" + "btn";
 		puzzleswfinit(down0btn);
-		down1btn = new MovieClip("Flashs/numl_" + num + ".swf:" + "btn_down");
+		down1btn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_down");
 		down1btn.x = 517.9f * per_x;
 		down1btn.y = 492.9f * per_y;
 		down1btn.scaleX = 2f * per_x;
@@ -252,7 +252,7 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 		down1btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "down" + "1" + "btnpress");
 		down1btn.name = "down" + "1" + "btn";
 		puzzleswfinit(down1btn);
-		down2btn = new MovieClip("Flashs/numl_" + num + ".swf:" + "btn_down");
+		down2btn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_down");
 		down2btn.x = 639.9f * per_x;
 		down2btn.y = 494.9f * per_y;
 		down2btn.scaleX = 2f * per_x;
@@ -260,7 +260,7 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 		down2btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "down" + "2" + "btnpress");
 		down2btn.name = "down" + "2" + "btn";
 		puzzleswfinit(down2btn);
-		down3btn = new MovieClip("Flashs/numl_" + num + ".swf:" + "btn_down");
+		down3btn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_down");
 		down3btn.x = 763.9f * per_x;
 		down3btn.y = 502.9f * per_y;
 		down3btn.scaleX = 2f * per_x;

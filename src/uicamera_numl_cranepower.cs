@@ -126,12 +126,12 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 	}
 
 	public virtual void puzzleopen() {
-		string version = "cranevolt";
+		string puzzlename = "cranevolt";
 		for (int i = 0; (i < 8); i++) {
 			localonoff[i] = 1;
 		}
 
-		puzzleback = new MovieClip("Flashs/numl_" + version + ".swf:" + "background");
+		puzzleback = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "background");
 		puzzleback.x = 0;
 		puzzleback.y = 0;
 		puzzleback.scaleX = per_x;
@@ -141,7 +141,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		puzzleswfinit(puzzleback);
 
 		//패스워드판넬
-		pass0word = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip");
+		pass0word = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
 		pass0word.x = 74.45f * per_x;
 		pass0word.y = 411.95f * per_y;
 		pass0word.scaleX = per_x;
@@ -149,7 +149,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		pass0word.name = ("pass" + "0") + "word";
 		puzzleswfinit(pass0word);
 
-		pass1word = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip");
+		pass1word = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
 		pass1word.x = 105.95f * per_x;
 		pass1word.y = 408.95f * per_y;
 		pass1word.scaleX = per_x;
@@ -158,7 +158,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		puzzleswfinit(pass1word);
 
 		//언패킹판넬
-		unpack0word = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip");
+		unpack0word = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
 		unpack0word.x = 1205.4f * per_x;
 		unpack0word.y = 411.95f * per_y;
 		unpack0word.scaleX = per_x;
@@ -166,7 +166,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		unpack0word.name = ("unpack" + "0") + "word";
 		puzzleswfinit(unpack0word);
 
-		unpack1word = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip");
+		unpack1word = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
 		unpack1word.x = 1228.5f * per_x;
 		unpack1word.y = 412.95f * per_y;
 		unpack1word.scaleX = per_x;
@@ -175,7 +175,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		puzzleswfinit(unpack1word);
 
 		//힌트판넬
-		hint0num = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip_small");
+		hint0num = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip_small");
 		hint0num.x = 403.2f * per_x;
 		hint0num.y = 152.9f * per_y;
 		hint0num.scaleX = per_x;
@@ -183,7 +183,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		hint0num.name = ("hint" + "0") + "num";
 		puzzleswfinit(hint0num);
 
-		hint1num = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip_small");
+		hint1num = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip_small");
 		hint1num.x = 557.2f * per_x;
 		hint1num.y = 152.9f * per_y;
 		hint1num.scaleX = per_x;
@@ -191,7 +191,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		hint1num.name = ("hint" + "1") + "num";
 		puzzleswfinit(hint1num);
 
-		hint2num = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip_small");
+		hint2num = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip_small");
 		hint2num.x = 718.2f * per_x;
 		hint2num.y = 152.9f * per_y;
 		hint2num.scaleX = per_x;
@@ -199,7 +199,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		hint2num.name = ("hint" + "2") + "num";
 		puzzleswfinit(hint2num);
 
-		hint3num = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip_small");
+		hint3num = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip_small");
 		hint3num.x = 882.2f * per_x;
 		hint3num.y = 152.9f * per_y;
 		hint3num.scaleX = per_x;
@@ -207,7 +207,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		hint3num.name = ("hint" + "3") + "num";
 		puzzleswfinit(hint3num);
 
-		hint4num = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip_small");
+		hint4num = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip_small");
 		hint4num.x = 403.2f * per_x;
 		hint4num.y = 654.9f * per_y;
 		hint4num.scaleX = per_x;
@@ -215,7 +215,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		hint4num.name = ("hint" + "4") + "num";
 		puzzleswfinit(hint4num);
 
-		hint5num = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip_small");
+		hint5num = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip_small");
 		hint5num.x = 557.2f * per_x;
 		hint5num.y = 654.9f * per_y;
 		hint5num.scaleX = per_x;
@@ -223,7 +223,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		hint5num.name = ("hint" + "5") + "num";
 		puzzleswfinit(hint5num);
 
-		hint6num = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip_small");
+		hint6num = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip_small");
 		hint6num.x = 718.2f * per_x;
 		hint6num.y = 654.9f * per_y;
 		hint6num.scaleX = per_x;
@@ -231,7 +231,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		hint6num.name = ("hint" + "6") + "num";
 		puzzleswfinit(hint6num);
 
-		hint7num = new MovieClip("Flashs/numl_" + version + ".swf:" + "numberclip_small");
+		hint7num = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip_small");
 		hint7num.x = 882.2f * per_x;
 		hint7num.y = 654.9f * per_y;
 		hint7num.scaleX = per_x;
@@ -253,7 +253,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		hint7num.gotoAndStop(localword[7]);
 
 		//숫자버튼들
-		num0clip = new MovieClip("Flashs/numl_" + version + ".swf:" + "onoffclip_reverse");
+		num0clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "onoffclip_reverse");
 		num0clip.x = 341.9f * per_x;
 		num0clip.y = 153.9f * per_y;
 		num0clip.scaleX = per_x;
@@ -262,7 +262,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		num0clip.name = ("num" + "0" + "clip");
 		puzzleswfinit(num0clip);
 
-		num1clip = new MovieClip("Flashs/numl_" + version + ".swf:" + "onoffclip_reverse");
+		num1clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "onoffclip_reverse");
 		num1clip.x = 492.4f * per_x;
 		num1clip.y = 153.9f * per_y;
 		num1clip.scaleX = per_x;
@@ -271,7 +271,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		num1clip.name = ("num" + "1" + "clip");
 		puzzleswfinit(num1clip);
 
-		num2clip = new MovieClip("Flashs/numl_" + version + ".swf:" + "onoffclip");
+		num2clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "onoffclip");
 		num2clip.x = 657.6f * per_x;
 		num2clip.y = 153.9f * per_y;
 		num2clip.scaleX = per_x;
@@ -280,7 +280,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		num2clip.name = ("num" + "2" + "clip");
 		puzzleswfinit(num2clip);
 
-		num3clip = new MovieClip("Flashs/numl_" + version + ".swf:" + "onoffclip");
+		num3clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "onoffclip");
 		num3clip.x = 822.4f * per_x;
 		num3clip.y = 153.9f * per_y;
 		num3clip.scaleX = per_x;
@@ -289,7 +289,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		num3clip.name = ("num" + "3" + "clip");
 		puzzleswfinit(num3clip);
 
-		num4clip = new MovieClip("Flashs/numl_" + version + ".swf:" + "onoffclip_reverse");
+		num4clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "onoffclip_reverse");
 		num4clip.x = 341.9f * per_x;
 		num4clip.y = 659.2f * per_y;
 		num4clip.scaleX = per_x;
@@ -298,7 +298,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		num4clip.name = ("num" + "4" + "clip");
 		puzzleswfinit(num4clip);
 
-		num5clip = new MovieClip("Flashs/numl_" + version + ".swf:" + "onoffclip_reverse");
+		num5clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "onoffclip_reverse");
 		num5clip.x = 492.4f * per_x;
 		num5clip.y = 659.2f * per_y;
 		num5clip.scaleX = per_x;
@@ -307,7 +307,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		num5clip.name = ("num" + "5" + "clip");
 		puzzleswfinit(num5clip);
 
-		num6clip = new MovieClip("Flashs/numl_" + version + ".swf:" + "onoffclip");
+		num6clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "onoffclip");
 		num6clip.x = 657.6f * per_x;
 		num6clip.y = 657.2f * per_y;
 		num6clip.scaleX = per_x;
@@ -316,7 +316,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		num6clip.name = ("num" + "6" + "clip");
 		puzzleswfinit(num6clip);
 
-		num7clip = new MovieClip("Flashs/numl_" + version + ".swf:" + "onoffclip");
+		num7clip = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "onoffclip");
 		num7clip.x = 822.4f * per_x;
 		num7clip.y = 657.2f * per_y;
 		num7clip.scaleX = per_x;
@@ -326,7 +326,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 		puzzleswfinit(num7clip);
 
 		//기능버튼들
-		unpackbtn = new MovieClip("Flashs/numl_" + version + ".swf:" + "tryclip");
+		unpackbtn = new MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "tryclip");
 		unpackbtn.x = 1120.9f * per_x;
 		unpackbtn.y = 409 * per_y;
 		unpackbtn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, this.gameObject, "unpackbtnpress");

@@ -127,8 +127,8 @@ public class uicamera_numl_drumroom : MonoBehaviour
     
     public virtual void puzzleopen ()
     {
-        string puzzlenum = "drumroom";
-        puzzleback = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "background");
+        string puzzlename = "drumroom";
+        puzzleback = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "background");
         puzzleback.x = 0;
         puzzleback.y = 0;
         puzzleback.scaleX = 2 * per_x;
@@ -136,28 +136,28 @@ public class uicamera_numl_drumroom : MonoBehaviour
         puzzleback.name = "puzzleback";
         puzzleback.looping = false;
         puzzleswfinit(puzzleback);
-        num0clip = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "numberclip");
+        num0clip = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
         num0clip.x = 477.9f * per_x;
         num0clip.y = 271.9f * per_y;
         num0clip.scaleX = 2 * per_x;
         num0clip.scaleY = 2 * per_y;
         num0clip.name = "num" + "0" + "clip";
         puzzleswfinit(num0clip);
-        num1clip = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "numberclip");
+        num1clip = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
         num1clip.x = 620.9f * per_x;
         num1clip.y = 254.4f * per_y;
         num1clip.scaleX = 2 * per_x;
         num1clip.scaleY = 2 * per_y;
         num1clip.name = "num" + "1" + "clip";
         puzzleswfinit(num1clip);
-        num2clip = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "numberclip");
+        num2clip = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "numberclip");
         num2clip.x = 749.4f * per_x;
         num2clip.y = 243.4f * per_y;
         num2clip.scaleX = 2 * per_x;
         num2clip.scaleY = 2 * per_y;
         num2clip.name = "num" + "2" + "clip";
         puzzleswfinit(num2clip);
-        up0btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "btn_up");
+        up0btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_up");
         up0btn.x = 519.9f * per_x;
         up0btn.y = 300.9f * per_y;
         up0btn.scaleX = 0.4f * per_x;
@@ -165,7 +165,7 @@ public class uicamera_numl_drumroom : MonoBehaviour
         up0btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "up" + "0" + "btnpress");
         up0btn.name = "up" + "0" + "btn";
         puzzleswfinit(up0btn);
-        up1btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "btn_up");
+        up1btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_up");
         up1btn.x = 663.9f * per_x;
         up1btn.y = 288.9f * per_y;
         up1btn.scaleX = 0.4f * per_x;
@@ -173,7 +173,7 @@ public class uicamera_numl_drumroom : MonoBehaviour
         up1btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "up" + "1" + "btnpress");
         up1btn.name = "up" + "1" + "btn";
         puzzleswfinit(up1btn);
-        up2btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "btn_up");
+        up2btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_up");
         up2btn.x = 793.9f * per_x;
         up2btn.y = 278.9f * per_y;
         up2btn.scaleX = 0.4f * per_x;
@@ -181,7 +181,7 @@ public class uicamera_numl_drumroom : MonoBehaviour
         up2btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "up" + "2" + "btnpress");
         up2btn.name = "up" + "2" + "btn";
         puzzleswfinit(up2btn);
-        down0btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "btn_down");
+        down0btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_down");
         down0btn.x = 521.9f * per_x;
         down0btn.y = 462.9f * per_y;
         down0btn.scaleX = 2 * per_x;
@@ -189,7 +189,7 @@ public class uicamera_numl_drumroom : MonoBehaviour
         down0btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "down" + "0" + "btnpress");
         down0btn.name = "down" + "0" + "btn";
         puzzleswfinit(down0btn);
-        down1btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "btn_down");
+        down1btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_down");
         down1btn.x = 663.9f * per_x;
         down1btn.y = 440.9f * per_y;
         down1btn.scaleX = 2 * per_x;
@@ -197,7 +197,7 @@ public class uicamera_numl_drumroom : MonoBehaviour
         down1btn.addGameObjectEventListener(MouseEvent.MOUSE_DOWN, gameObject, "down" + "1" + "btnpress");
         down1btn.name = "down" + "1" + "btn";
         puzzleswfinit(down1btn);
-        down2btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlenum + ".swf:" + "btn_down");
+        down2btn = new pumpkin.display.MovieClip("Flashs/numl_" + puzzlename + ".swf:" + "btn_down");
         down2btn.x = 789.9f * per_x;
         down2btn.y = 434.9f * per_y;
         down2btn.scaleX = 2 * per_x;

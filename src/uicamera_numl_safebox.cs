@@ -106,8 +106,8 @@ public class uicamera_numl_safebox : MonoBehaviour {
 	}
 	public virtual void puzzleopen(){
 // 배경
-		string a = "safebox";
-		puzzleback = new MovieClip("Flashs/numl_"+a+".swf:background");
+		string puzzlename = "safebox";
+		puzzleback = new MovieClip("Flashs/numl_"+puzzlename+".swf:background");
 		puzzleback.x=1;
 		puzzleback.y=1;
 		puzzleback.scaleX=2*per_x;
@@ -117,7 +117,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		puzzleswfinit (puzzleback);
 	
 // 숫자 판넬 세팅
-		num0clip = new MovieClip("Flashs/numl_"+a+".swf:numberclip");
+		num0clip = new MovieClip("Flashs/numl_"+puzzlename+".swf:numberclip");
 		num0clip.x=407.6f * per_x;
 		num0clip.y=239.7f * per_y;
 		num0clip.scaleX=2*per_x;
@@ -126,7 +126,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		num0clip.gotoAndStop (0);
 		puzzleswfinit (num0clip);
 
-		num1clip = new MovieClip("Flashs/numl_"+a+".swf:numberclip");
+		num1clip = new MovieClip("Flashs/numl_"+puzzlename+".swf:numberclip");
 		num1clip.x=531.9f * per_x;
 		num1clip.y=239.7f * per_y;
 		num1clip.scaleX=2*per_x;
@@ -135,7 +135,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		num1clip.gotoAndStop (0);
 		puzzleswfinit (num1clip);
 
-		num2clip = new MovieClip("Flashs/numl_"+a+".swf:numberclip");
+		num2clip = new MovieClip("Flashs/numl_"+puzzlename+".swf:numberclip");
 		num2clip.x=656.2f * per_x;
 		num2clip.y=239.7f * per_y;
 		num2clip.scaleX=2*per_x;
@@ -144,7 +144,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		num2clip.gotoAndStop (0);
 		puzzleswfinit (num2clip);
 
-		num3clip = new MovieClip("Flashs/numl_"+a+".swf:numberclip");
+		num3clip = new MovieClip("Flashs/numl_"+puzzlename+".swf:numberclip");
 		num3clip.x=792.2f * per_x;
 		num3clip.y=239.7f * per_y;
 		num3clip.scaleX=2*per_x;
@@ -154,7 +154,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		puzzleswfinit (num3clip);
 
 // 짐벌 시스템 세팅
-		jimoon0 = new MovieClip("Flashs/numl_"+a+".swf:jimoon");
+		jimoon0 = new MovieClip("Flashs/numl_"+puzzlename+".swf:jimoon");
 		if(password[0]==0){
 		jimoon0.x=885.2f * per_x;
 		jimoon0.y=566.9f * per_y;}
@@ -190,7 +190,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		jimoon0.name = "jimoon" + 0;	
 		puzzleswfinit (jimoon0);
 			
-		jimoon1 = new MovieClip("Flashs/numl_"+a+".swf:jimoon");
+		jimoon1 = new MovieClip("Flashs/numl_"+puzzlename+".swf:jimoon");
 		if(password[1]==0){
 		jimoon1.x=885.2f * per_x;
 		jimoon1.y=566.9f * per_y;}
@@ -226,7 +226,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		jimoon1.name = "jimoon" + 1;	
 		puzzleswfinit (jimoon1);
 		
-		jimoon2 = new MovieClip("Flashs/numl_"+a+".swf:jimoon");
+		jimoon2 = new MovieClip("Flashs/numl_"+puzzlename+".swf:jimoon");
 		if(password[2]==0){
 		jimoon2.x=885.2f * per_x;
 		jimoon2.y=566.9f * per_y;}
@@ -262,7 +262,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		jimoon2.name = "jimoon" + 2;	
 		puzzleswfinit (jimoon2);
 
-		jimoon3 = new MovieClip("Flashs/numl_"+a+".swf:jimoon");
+		jimoon3 = new MovieClip("Flashs/numl_"+puzzlename+".swf:jimoon");
 		if(password[3]==0){
 		jimoon3.x=885.2f * per_x;
 		jimoon3.y=566.9f * per_y;}
@@ -299,7 +299,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		puzzleswfinit (jimoon3);
 
 // 숫자 조작패널 세팅
-		up1btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up1btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up1btn.x=380.6f * per_x;
 		up1btn.y=462.9f * per_y;
 		up1btn.scaleX=0.4f * per_x;
@@ -308,7 +308,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up1btn.name = "up" + 1 + "btn";
 		puzzleswfinit (up1btn);
 		
-		up2btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up2btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up2btn.x=508.9f * per_x;
 		up2btn.y=464.9f * per_y;
 		up2btn.scaleX=0.4f * per_x;
@@ -317,7 +317,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up2btn.name = "up" + 2 + "btn";
 		puzzleswfinit (up2btn);
 		
-		up3btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up3btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up3btn.x=635.2f * per_x;
 		up3btn.y=464.9f * per_y;
 		up3btn.scaleX=0.4f * per_x;
@@ -326,7 +326,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up3btn.name = "up" + 3 + "btn";
 		puzzleswfinit (up3btn);
 
-		up4btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up4btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up4btn.x=761.2f * per_x;
 		up4btn.y=464.9f * per_y;
 		up4btn.scaleX=0.4f * per_x;
@@ -335,7 +335,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up4btn.name = "up" + 4 + "btn";	
 		puzzleswfinit (up4btn);
 		
-		up5btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up5btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up5btn.x=881.2f * per_x;
 		up5btn.y=464.9f * per_y;
 		up5btn.scaleX=0.4f * per_x;
@@ -344,7 +344,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up5btn.name = "up" + 5 + "btn";
 		puzzleswfinit (up5btn);
 		
-		up6btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up6btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up6btn.x=384.6f * per_x;
 		up6btn.y=562.9f * per_y;
 		up6btn.scaleX=0.4f * per_x;
@@ -353,7 +353,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up6btn.name = "up" + 6 + "btn";
 		puzzleswfinit (up6btn);
 		
-		up7btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up7btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up7btn.x=512.9f * per_x;
 		up7btn.y=566.9f * per_y;
 		up7btn.scaleX=0.4f * per_x;
@@ -362,7 +362,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up7btn.name = "up" + 7 + "btn";
 		puzzleswfinit (up7btn);
 		
-		up8btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up8btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up8btn.x=635.2f  * per_x;
 		up8btn.y=562.9f * per_y;
 		up8btn.scaleX=0.4f * per_x;
@@ -371,7 +371,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up8btn.name = "up" + 8 + "btn";
 		puzzleswfinit (up8btn);
 		
-		up9btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up9btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up9btn.x=763.2f  * per_x;
 		up9btn.y=564.9f * per_y;
 		up9btn.scaleX=0.4f * per_x;
@@ -380,7 +380,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		up9btn.name = "up" + 9 + "btn";
 		puzzleswfinit (up9btn);
 
-		up0btn = new MovieClip("Flashs/numl_"+a+".swf:btn_up");
+		up0btn = new MovieClip("Flashs/numl_"+puzzlename+".swf:btn_up");
 		up0btn.x=885.2f * per_x;
 		up0btn.y=566.9f * per_y;
 		up0btn.scaleX=0.4f * per_x;
