@@ -197,8 +197,8 @@ public class spot_bloccommon : MonoBehaviour
 	public virtual void spacerepeat()
 	{
 		bool flag = 1 != 0;
-		float num = Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position, spotmark.gameObject.transform.position);
-		if (!(num >= 0.7f))
+		float distance = Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position, spotmark.gameObject.transform.position);
+		if (!(distance >= 0.7f))
 		{
 			blocjudge();
 			GameObject.FindGameObjectWithTag("playerspot").SendMessage("nearitemrepeat", ((Component)this).gameObject);
@@ -238,45 +238,45 @@ public class spot_bloccommon : MonoBehaviour
 	public virtual void blocjudge()
 	{
 		bool flag = 1 != 0;
-		bool flag2 = false;
-		int num = 0;
+		bool isusable = false;
+		int matchcount = 0;
 		if (north.transform.childCount != 0 && ((UnityEngine.Object)north.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)north.transform.GetChild(0)).name.Length - 10) == keyitemname)
 		{
-			num++;
+			matchcount++;
 		}
 		if (mider.transform.childCount != 0 && ((UnityEngine.Object)mider.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)mider.transform.GetChild(0)).name.Length - 10) == keyitemname)
 		{
-			num++;
+			matchcount++;
 		}
 		if (south.transform.childCount != 0 && ((UnityEngine.Object)south.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)south.transform.GetChild(0)).name.Length - 10) == keyitemname)
 		{
-			num++;
+			matchcount++;
 		}
 		if (north.transform.childCount != 0 && ((UnityEngine.Object)north.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)north.transform.GetChild(0)).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
 		{
-			num++;
+			matchcount++;
 		}
 		if (mider.transform.childCount != 0 && ((UnityEngine.Object)mider.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)mider.transform.GetChild(0)).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
 		{
-			num++;
+			matchcount++;
 		}
 		if (south.transform.childCount != 0 && ((UnityEngine.Object)south.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)south.transform.GetChild(0)).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
 		{
-			num++;
+			matchcount++;
 		}
 		if (twoaction == flag)
 		{
-			if (num > 1)
+			if (matchcount > 1)
 			{
-				flag2 = 1 != 0;
+				isusable = 1 != 0;
 			}
 		}
-		else if (num > 0)
+		else if (matchcount > 0)
 		{
-			flag2 = 1 != 0;
+			isusable = 1 != 0;
 		}
-		Debug.Log(RuntimeServices.op_Addition("!judge", num));
-		if (flag2 == flag)
+		Debug.Log(RuntimeServices.op_Addition("!judge", matchcount));
+		if (isusable == flag)
 		{
 			((UnityEngine.Object)((Component)this).gameObject).name = RuntimeServices.op_Addition("spot_usei_", ((UnityEngine.Object)((Component)this).gameObject).name.Substring(10, ((UnityEngine.Object)((Component)this).gameObject).name.Length - 10));
 		}
@@ -384,8 +384,8 @@ public class spot_bloccommon : MonoBehaviour
 
 	public virtual void stateload(float slot)
 	{
-		string strA = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock"));
-		if (strA == "True")
+		string savedunlock = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock"));
+		if (savedunlock == "True")
 		{
 			successed();
 		}

@@ -109,8 +109,8 @@ public class spot_cinemacommonstate : MonoBehaviour
 
 	public virtual void spacerepeat()
 	{
-		float num = Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position, spotmark.gameObject.transform.position);
-		if (!(num >= 0.7f) && !playbool && PlayerPrefs.GetInt("difficult") != 0)
+		float distance = Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position, spotmark.gameObject.transform.position);
+		if (!(distance >= 0.7f) && !playbool && PlayerPrefs.GetInt("difficult") != 0)
 		{
 			GameObject.FindGameObjectWithTag("gamemanager").SendMessage("cinemago", cinemaclip);
 		}
@@ -183,8 +183,8 @@ public class spot_cinemacommonstate : MonoBehaviour
 	public virtual void stateload(float slot)
 	{
 		Debug.Log(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock")));
-		string strA = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock"));
-		if (strA == "True")
+		string savedunlock = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock"));
+		if (savedunlock == "True")
 		{
 			successed();
 		}

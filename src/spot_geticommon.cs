@@ -37,10 +37,10 @@ public class spot_geticommon : MonoBehaviour
     {
         if (ydis == 0)
             ydis = -0.02f;
-        if (((UnityEngine.Object)gameObject).name.Substring(5, 4) == "geti")
+        if (gameObject.name.Substring(5, 4) == "geti")
         {
             gameObject.layer = 11;
-            gameObject.tag = ((UnityEngine.Object)gameObject).name.Substring(5, 4).ToString();
+            gameObject.tag = gameObject.name.Substring(5, 4);
         }
         scaleorigin = transform.localScale;
         rotateorigin = transform.rotation;
@@ -59,8 +59,7 @@ public class spot_geticommon : MonoBehaviour
         {
             renderer.materials[0].SetColor("_Color", colorstrong);
             GameObject.FindGameObjectWithTag("ui_hand").SendMessage("localspoting", gameObject);
-            GameObject signobject;
-            signobject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("prefab/itemsign", typeof(GameObject)));
+            GameObject signobject = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("prefab/itemsign", typeof(GameObject)));
             signobject.transform.position = transform.position;
             float signy = transform.position.y + 0.1f;
             Vector3 signposition = signobject.transform.position;
@@ -144,9 +143,9 @@ public class spot_geticommon : MonoBehaviour
         {
             string parentname = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent"));
             GameObject[] roads = GameObject.FindGameObjectsWithTag("road");
-            for (int i = 0; i < ((System.Array)roads).Length; i++)
+            for (int i = 0; i < roads.Length; i++)
             {
-                if (((UnityEngine.Object)roads[i]).name == parentname)
+                if (roads[i].name == parentname)
                 {
                     transform.parent = roads[i].transform;
                     break;

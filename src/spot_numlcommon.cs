@@ -34,29 +34,29 @@ public class spot_numlcommon : MonoBehaviour
     public virtual System.Collections.IEnumerator  Start()
     {
         bool trueValue = true;
-        spotmark = ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("_spotmark")).gameObject;
+        spotmark = transform.FindChild("_spotmark").gameObject;
         spotposition = spotmark.transform.position;
-        target = ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("_spottarget")).gameObject;
+        target = transform.FindChild("_spottarget").gameObject;
         spotmark.renderer.enabled = false;
         target.renderer.enabled = false;
         yield return null;
-        for (int i = 0; i < ((UnityEngine.Component)this).transform.parent.childCount; i++)
+        for (int i = 0; i < transform.parent.childCount; i++)
         {
-            if (((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(0, 4) == "spot" && ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(10, ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Length - 13) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+            if (transform.parent.GetChild(i).name.Substring(0, 4) == "spot" && transform.parent.GetChild(i).name.Substring(10, transform.parent.GetChild(i).name.Length - 13) == name.Substring(10, name.Length - 10))
             {
-                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
-                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
+                aftergameobject = transform.parent.GetChild(i).gameObject;
+                aftergameobject = transform.parent.GetChild(i).gameObject;
                 ishaveobject = true;
             }
-            if (((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(0, 4) == "path" && ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(9, ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Length - 12) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+            if (transform.parent.GetChild(i).name.Substring(0, 4) == "path" && transform.parent.GetChild(i).name.Substring(9, transform.parent.GetChild(i).name.Length - 12) == name.Substring(10, name.Length - 10))
             {
-                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
-                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
+                aftergameobject = transform.parent.GetChild(i).gameObject;
+                aftergameobject = transform.parent.GetChild(i).gameObject;
                 ishaveobject = true;
             }
-            if (((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(0, 4) == "mesh" && ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Substring(5, ((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).name.Length - 8) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+            if (transform.parent.GetChild(i).name.Substring(0, 4) == "mesh" && transform.parent.GetChild(i).name.Substring(5, transform.parent.GetChild(i).name.Length - 8) == name.Substring(10, name.Length - 10))
             {
-                aftergameobject = ((UnityEngine.Transform)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent.GetChild(i))).gameObject;
+                aftergameobject = transform.parent.GetChild(i).gameObject;
                 ishaveobject = true;
             }
         }
@@ -152,7 +152,7 @@ public class spot_numlcommon : MonoBehaviour
     public virtual void  statesave(float slot)
     {
         PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock"), isunlock.ToString());
-        ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("puzzle")).SendMessage("puzzlesave", (int)slot);
+        transform.FindChild("puzzle").SendMessage("puzzlesave", (int)slot);
     }
 
     public virtual void  stateload(float slot)
@@ -161,6 +161,6 @@ public class spot_numlcommon : MonoBehaviour
             successed();
         else
             backrefresh();
-        ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("puzzle")).SendMessage("puzzleload", (int)slot);
+        transform.FindChild("puzzle").SendMessage("puzzleload", (int)slot);
     }
 }

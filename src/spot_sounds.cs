@@ -18,7 +18,7 @@ public class spot_sounds : MonoBehaviour
     public virtual void  Start()
     {
         oposition = transform.position;
-        spotmark = ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("_spotmark")).gameObject;
+        spotmark = transform.FindChild("_spotmark").gameObject;
         spotmark.renderer.enabled = false;
         spotposition = spotmark.transform.position;
         Debug.Log(RuntimeServices.op_Addition(onoffm, "@@@@@@@@@@@@@@"));

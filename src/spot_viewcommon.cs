@@ -15,13 +15,13 @@ public class spot_viewcommon : MonoBehaviour
 
     public virtual void  Start()
     {
-        spotmark = ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("_spotmark")).gameObject;
+        spotmark = transform.FindChild("_spotmark").gameObject;
         spotmark.renderer.enabled = false;
-        target = ((UnityEngine.Transform)((UnityEngine.Component)this).transform.FindChild("_spottarget")).gameObject;
+        target = transform.FindChild("_spottarget").gameObject;
         target.renderer.enabled = false;
-        for (int i = 0; i < ((UnityEngine.Component)this).transform.childCount; i++)
+        for (int i = 0; i < transform.childCount; i++)
         {
-            if (((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.GetChild(i))).name.Substring(0, 4) == "surp")
+            if (transform.GetChild(i).name.Substring(0, 4) == "surp")
                 havesurp = true;
         }
     }
@@ -30,7 +30,7 @@ public class spot_viewcommon : MonoBehaviour
     {
         if (IO)
         {
-            Debug.Log(RuntimeServices.op_Addition("view brighting spot said : ", ((UnityEngine.Object)((UnityEngine.Component)this).gameObject).name));
+            Debug.Log(RuntimeServices.op_Addition("view brighting spot said : ", gameObject.name));
             GameObject.FindGameObjectWithTag("ui_hand").SendMessage("localspoting", gameObject);
         }
     }
@@ -46,10 +46,10 @@ public class spot_viewcommon : MonoBehaviour
             GameObject.FindGameObjectWithTag("playerspot").SendMessage("nearitemrepeat", gameObject);
             if (havesurp == trueValue)
             {
-                for (int i = 0; i < ((UnityEngine.Component)this).transform.childCount; i++)
+                for (int i = 0; i < transform.childCount; i++)
                 {
-                    if (((UnityEngine.Object)((UnityEngine.Component)((UnityEngine.Component)this).transform.GetChild(i))).name.Substring(0, 4) == "surp")
-                        ((UnityEngine.Component)((UnityEngine.Component)this).transform.GetChild(i)).gameObject.SendMessage("near");
+                    if (transform.GetChild(i).name.Substring(0, 4) == "surp")
+                        transform.GetChild(i).gameObject.SendMessage("near");
                 }
             }
         }
