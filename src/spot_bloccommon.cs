@@ -61,105 +61,104 @@ public class spot_bloccommon : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		bool flag = 1 != 0;
 		int num = 0;
-		while (num < base.transform.childCount)
+		while (num < transform.childCount)
 		{
-			if (((UnityEngine.Object)((Component)((Component)this).transform.GetChild(num)).gameObject).name.Substring(0, 4) == "surp")
+			if (transform.GetChild(num).gameObject.name.Substring(0, 4) == "surp")
 			{
-				havesurp = 1 != 0;
+				havesurp = true;
 			}
 			num++;
 		}
-		spotmark = ((Component)((Component)this).transform.FindChild("_spotmark")).gameObject;
+		spotmark = transform.FindChild("_spotmark").gameObject;
 		spotposition = spotmark.transform.position;
-		target = ((Component)((Component)this).transform.FindChild("_spottarget")).gameObject;
+		target = transform.FindChild("_spottarget").gameObject;
 		north = GameObject.FindGameObjectWithTag("north");
 		mider = GameObject.FindGameObjectWithTag("mider");
 		south = GameObject.FindGameObjectWithTag("south");
-		((Component)this).gameObject.tag = ((UnityEngine.Object)this).name.Substring(5, 4);
-		spotmark.renderer.enabled = 0 != 0;
-		target.renderer.enabled = 0 != 0;
+		gameObject.tag = name.Substring(5, 4);
+		spotmark.renderer.enabled = false;
+		target.renderer.enabled = false;
 		if (usingitem != null)
 		{
-			usingitem.renderer.enabled = 0 != 0;
+			usingitem.renderer.enabled = false;
 		}
 		if (usingitemtwo != null)
 		{
-			usingitemtwo.renderer.enabled = 0 != 0;
+			usingitemtwo.renderer.enabled = false;
 		}
 		int num2 = 0;
-		while (num2 < base.transform.childCount)
+		while (num2 < transform.childCount)
 		{
-			if (((UnityEngine.Object)((Component)((Component)this).transform.GetChild(num2)).gameObject).name.Substring(0, 3) == "Bip")
+			if (transform.GetChild(num2).gameObject.name.Substring(0, 3) == "Bip")
 			{
-				havebiped = 1 != 0;
+				havebiped = true;
 			}
 			num2++;
 		}
 		int num3 = 0;
-		while (num3 < base.transform.childCount)
+		while (num3 < transform.childCount)
 		{
-			if (((UnityEngine.Object)((Component)((Component)this).transform.GetChild(num3)).gameObject).name.Substring(0, 6) == "player" || ((UnityEngine.Object)((Component)((Component)this).transform.GetChild(num3)).gameObject).name.Substring(0, 4) == "Grou")
+			if (transform.GetChild(num3).gameObject.name.Substring(0, 6) == "player" || transform.GetChild(num3).gameObject.name.Substring(0, 4) == "Grou")
 			{
-				UnityEngine.Object.Destroy(((Component)((Component)this).transform.GetChild(num3)).gameObject);
+				UnityEngine.Object.Destroy(transform.GetChild(num3).gameObject);
 			}
 			num3++;
 		}
 		int num4 = 0;
-		while (num4 < base.transform.childCount)
+		while (num4 < transform.childCount)
 		{
-			if (((UnityEngine.Object)((Component)((Component)this).transform.GetChild(num4)).gameObject).name.Substring(0, 4) == "surp")
+			if (transform.GetChild(num4).gameObject.name.Substring(0, 4) == "surp")
 			{
-				havesurp = 1 != 0;
+				havesurp = true;
 			}
 			num4++;
 		}
 		yield return null;
-		((Component)this).animation.Stop();
-		if (havebiped == flag)
+		animation.Stop();
+		if (havebiped)
 		{
-			head = ((Component)this).transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("Bip001 Spine1").FindChild("Bip001 Neck").FindChild("Bip001 Head");
-			((Component)head).gameObject.SetActive(0 != 0);
-			righthand = ((Component)this).transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("Bip001 Spine1").FindChild("Bip001 Neck").FindChild("Bip001 R Clavicle").FindChild("Bip001 R UpperArm").FindChild("Bip001 R Forearm").FindChild("Bip001 R Hand");
-			lefthand = ((Component)this).transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("Bip001 Spine1").FindChild("Bip001 Neck").FindChild("Bip001 L Clavicle").FindChild("Bip001 L UpperArm").FindChild("Bip001 L Forearm").FindChild("Bip001 L Hand");
+			head = transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("Bip001 Spine1").FindChild("Bip001 Neck").FindChild("Bip001 Head");
+			head.gameObject.SetActive(false);
+			righthand = transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("Bip001 Spine1").FindChild("Bip001 Neck").FindChild("Bip001 R Clavicle").FindChild("Bip001 R UpperArm").FindChild("Bip001 R Forearm").FindChild("Bip001 R Hand");
+			lefthand = transform.FindChild("Bip001").FindChild("Bip001 Pelvis").FindChild("Bip001 Spine").FindChild("Bip001 Spine1").FindChild("Bip001 Neck").FindChild("Bip001 L Clavicle").FindChild("Bip001 L UpperArm").FindChild("Bip001 L Forearm").FindChild("Bip001 L Hand");
 			if (righthand.childCount == 6 && lefthand.childCount == 6)
 			{
 				twoaction = true;
-				keyitemname = ((UnityEngine.Object)righthand.GetChild(5)).name.Substring(5, ((UnityEngine.Object)righthand.GetChild(5)).name.Length - 5);
-				usingitem = ((Component)righthand.GetChild(5)).gameObject;
-				keyitemnametwo = ((UnityEngine.Object)lefthand.GetChild(5)).name.Substring(5, ((UnityEngine.Object)lefthand.GetChild(5)).name.Length - 5);
-				usingitemtwo = ((Component)lefthand.GetChild(5)).gameObject;
+				keyitemname = righthand.GetChild(5).name.Substring(5, righthand.GetChild(5).name.Length - 5);
+				usingitem = righthand.GetChild(5).gameObject;
+				keyitemnametwo = lefthand.GetChild(5).name.Substring(5, lefthand.GetChild(5).name.Length - 5);
+				usingitemtwo = lefthand.GetChild(5).gameObject;
 			}
 			else
 			{
 				if (righthand.childCount == 6)
 				{
-					keyitemname = ((UnityEngine.Object)righthand.GetChild(5)).name.Substring(5, ((UnityEngine.Object)righthand.GetChild(5)).name.Length - 5);
-					usingitem = ((Component)righthand.GetChild(5)).gameObject;
+					keyitemname = righthand.GetChild(5).name.Substring(5, righthand.GetChild(5).name.Length - 5);
+					usingitem = righthand.GetChild(5).gameObject;
 				}
 				if (!twoaction && lefthand.childCount == 6)
 				{
-					keyitemname = ((UnityEngine.Object)lefthand.GetChild(5)).name.Substring(5, ((UnityEngine.Object)lefthand.GetChild(5)).name.Length - 5);
-					usingitem = ((Component)lefthand.GetChild(5)).gameObject;
+					keyitemname = lefthand.GetChild(5).name.Substring(5, lefthand.GetChild(5).name.Length - 5);
+					usingitem = lefthand.GetChild(5).gameObject;
 				}
 			}
 			int num5 = 0;
-			while (num5 < ((Component)this).transform.parent.childCount)
+			while (num5 < transform.parent.childCount)
 			{
-				if (((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Substring(0, 4) == "spot" && ((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Substring(10, ((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Length - 13) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+				if (transform.parent.GetChild(num5).name.Substring(0, 4) == "spot" && transform.parent.GetChild(num5).name.Substring(10, transform.parent.GetChild(num5).name.Length - 13) == name.Substring(10, name.Length - 10))
 				{
-					aftergameobject = ((Component)((Component)this).transform.parent.GetChild(num5)).gameObject;
+					aftergameobject = transform.parent.GetChild(num5).gameObject;
 					ishaveobject = true;
 				}
-				if (((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Substring(0, 4) == "path" && ((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Substring(9, ((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Length - 12) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+				if (transform.parent.GetChild(num5).name.Substring(0, 4) == "path" && transform.parent.GetChild(num5).name.Substring(9, transform.parent.GetChild(num5).name.Length - 12) == name.Substring(10, name.Length - 10))
 				{
-					aftergameobject = ((Component)((Component)this).transform.parent.GetChild(num5)).gameObject;
+					aftergameobject = transform.parent.GetChild(num5).gameObject;
 					ishaveobject = true;
 				}
-				if (((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Substring(0, 4) == "mesh" && ((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Substring(5, ((UnityEngine.Object)((Component)this).transform.parent.GetChild(num5)).name.Length - 8) == ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10))
+				if (transform.parent.GetChild(num5).name.Substring(0, 4) == "mesh" && transform.parent.GetChild(num5).name.Substring(5, transform.parent.GetChild(num5).name.Length - 8) == name.Substring(10, name.Length - 10))
 				{
-					aftergameobject = ((Component)((Component)this).transform.parent.GetChild(num5)).gameObject;
+					aftergameobject = transform.parent.GetChild(num5).gameObject;
 					ishaveobject = true;
 				}
 				num5++;
@@ -168,14 +167,14 @@ public class spot_bloccommon : MonoBehaviour
 			{
 				isgiveitem = true;
 			}
-			usingitem.renderer.enabled = 0 != 0;
-			oposition = ((Component)this).transform.position;
-			if (isgiveitem == flag)
+			usingitem.renderer.enabled = false;
+			oposition = transform.position;
+			if (isgiveitem)
 			{
 				hideposition = oposition;
-				isgiveitem = 1 != 0;
+				isgiveitem = true;
 			}
-			if (ishaveobject == flag)
+			if (ishaveobject)
 			{
 				hideposition = oposition;
 				hideposition.z -= 6f;
@@ -189,27 +188,26 @@ public class spot_bloccommon : MonoBehaviour
 	{
 		if (IO)
 		{
-			Debug.Log(RuntimeServices.op_Addition("brighting spot said : ", ((UnityEngine.Object)((Component)this).gameObject).name));
-			GameObject.FindGameObjectWithTag("ui_hand").SendMessage("localspoting", ((Component)this).gameObject);
+			Debug.Log(RuntimeServices.op_Addition("brighting spot said : ", gameObject.name));
+			GameObject.FindGameObjectWithTag("ui_hand").SendMessage("localspoting", gameObject);
 		}
 	}
 
 	public virtual void spacerepeat()
 	{
-		bool flag = 1 != 0;
 		float distance = Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position, spotmark.gameObject.transform.position);
 		if (!(distance >= 0.7f))
 		{
 			blocjudge();
-			GameObject.FindGameObjectWithTag("playerspot").SendMessage("nearitemrepeat", ((Component)this).gameObject);
-			if (havesurp == flag)
+			GameObject.FindGameObjectWithTag("playerspot").SendMessage("nearitemrepeat", gameObject);
+			if (havesurp)
 			{
 				int num2 = 0;
-				while (num2 < base.transform.childCount)
+				while (num2 < transform.childCount)
 				{
-					if (((UnityEngine.Object)((Component)((Component)this).transform.GetChild(num2)).gameObject).name.Substring(0, 4) == "surp")
+					if (transform.GetChild(num2).gameObject.name.Substring(0, 4) == "surp")
 					{
-						((Component)((Component)this).transform.GetChild(num2)).gameObject.SendMessage("near");
+						transform.GetChild(num2).gameObject.SendMessage("near");
 					}
 					num2++;
 				}
@@ -217,72 +215,71 @@ public class spot_bloccommon : MonoBehaviour
 		}
 		else
 		{
-			GameObject.FindGameObjectWithTag("playerspot").SendMessage("faritemrepeat", ((Component)this).gameObject);
+			GameObject.FindGameObjectWithTag("playerspot").SendMessage("faritemrepeat", gameObject);
 		}
 	}
 
 	public virtual void unblocktry()
 	{
-		((Component)this).animation.Rewind();
+		animation.Rewind();
 		if (usingitem != null)
 		{
-			usingitem.renderer.enabled = 1 != 0;
+			usingitem.renderer.enabled = true;
 		}
 		if (usingitemtwo != null)
 		{
-			usingitemtwo.renderer.enabled = 1 != 0;
+			usingitemtwo.renderer.enabled = true;
 		}
-		((Component)this).animation.Play();
+		animation.Play();
 	}
 
 	public virtual void blocjudge()
 	{
-		bool flag = 1 != 0;
 		bool isusable = false;
 		int matchcount = 0;
-		if (north.transform.childCount != 0 && ((UnityEngine.Object)north.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)north.transform.GetChild(0)).name.Length - 10) == keyitemname)
+		if (north.transform.childCount != 0 && north.transform.GetChild(0).name.Substring(10, north.transform.GetChild(0).name.Length - 10) == keyitemname)
 		{
 			matchcount++;
 		}
-		if (mider.transform.childCount != 0 && ((UnityEngine.Object)mider.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)mider.transform.GetChild(0)).name.Length - 10) == keyitemname)
+		if (mider.transform.childCount != 0 && mider.transform.GetChild(0).name.Substring(10, mider.transform.GetChild(0).name.Length - 10) == keyitemname)
 		{
 			matchcount++;
 		}
-		if (south.transform.childCount != 0 && ((UnityEngine.Object)south.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)south.transform.GetChild(0)).name.Length - 10) == keyitemname)
+		if (south.transform.childCount != 0 && south.transform.GetChild(0).name.Substring(10, south.transform.GetChild(0).name.Length - 10) == keyitemname)
 		{
 			matchcount++;
 		}
-		if (north.transform.childCount != 0 && ((UnityEngine.Object)north.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)north.transform.GetChild(0)).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
+		if (north.transform.childCount != 0 && north.transform.GetChild(0).name.Substring(10, north.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
 		{
 			matchcount++;
 		}
-		if (mider.transform.childCount != 0 && ((UnityEngine.Object)mider.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)mider.transform.GetChild(0)).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
+		if (mider.transform.childCount != 0 && mider.transform.GetChild(0).name.Substring(10, mider.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
 		{
 			matchcount++;
 		}
-		if (south.transform.childCount != 0 && ((UnityEngine.Object)south.transform.GetChild(0)).name.Substring(10, ((UnityEngine.Object)south.transform.GetChild(0)).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
+		if (south.transform.childCount != 0 && south.transform.GetChild(0).name.Substring(10, south.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
 		{
 			matchcount++;
 		}
-		if (twoaction == flag)
+		if (twoaction)
 		{
 			if (matchcount > 1)
 			{
-				isusable = 1 != 0;
+				isusable = true;
 			}
 		}
 		else if (matchcount > 0)
 		{
-			isusable = 1 != 0;
+			isusable = true;
 		}
 		Debug.Log(RuntimeServices.op_Addition("!judge", matchcount));
-		if (isusable == flag)
+		if (isusable)
 		{
-			((UnityEngine.Object)((Component)this).gameObject).name = RuntimeServices.op_Addition("spot_usei_", ((UnityEngine.Object)((Component)this).gameObject).name.Substring(10, ((UnityEngine.Object)((Component)this).gameObject).name.Length - 10));
+			gameObject.name = RuntimeServices.op_Addition("spot_usei_", gameObject.name.Substring(10, gameObject.name.Length - 10));
 		}
 		else
 		{
-			((UnityEngine.Object)((Component)this).gameObject).name = RuntimeServices.op_Addition("spot_bloc_", ((UnityEngine.Object)((Component)this).gameObject).name.Substring(10, ((UnityEngine.Object)((Component)this).gameObject).name.Length - 10));
+			gameObject.name = RuntimeServices.op_Addition("spot_bloc_", gameObject.name.Substring(10, gameObject.name.Length - 10));
 		}
 	}
 
@@ -290,29 +287,28 @@ public class spot_bloccommon : MonoBehaviour
 	{
 		if (usingitem != null)
 		{
-			((Component)this).animation.Rewind();
-			((Component)this).animation.Stop();
-			usingitem.renderer.enabled = 0 != 0;
+			animation.Rewind();
+			animation.Stop();
+			usingitem.renderer.enabled = false;
 			if (usingitemtwo != null)
 			{
-				usingitemtwo.renderer.enabled = 0 != 0;
+				usingitemtwo.renderer.enabled = false;
 			}
 		}
 	}
 
 	public virtual void useisuccess()
 	{
-		bool flag = 1 != 0;
 		useistop();
-		isunlock = 1 != 0;
-		if (ishaveobject == flag)
+		isunlock = true;
+		if (ishaveobject)
 		{
-			((Component)this).transform.position = hideposition;
+			transform.position = hideposition;
 			aftergameobject.transform.position = cposition;
 		}
-		if (isgiveitem == flag)
+		if (isgiveitem)
 		{
-			comingitem.transform.parent = ((Component)this).transform.parent;
+			comingitem.transform.parent = transform.parent;
 			comingitem.transform.position = spotposition;
 			GameObject.FindGameObjectWithTag("playerspot").SendMessage("getitemadd", comingitem);
 			spotmark.transform.position = spotposition;
@@ -326,15 +322,15 @@ public class spot_bloccommon : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("viewcamera").SendMessage("oneshotsound", "useibeat");
 		}
-		if (isremoveitem == flag)
+		if (isremoveitem)
 		{
 			GameObject.FindGameObjectWithTag("ui_item").SendMessage("useiremove", RuntimeServices.op_Addition("spot_geti_", keyitemname));
 		}
-		if (isremoveitemtwo == flag)
+		if (isremoveitemtwo)
 		{
 			GameObject.FindGameObjectWithTag("ui_item").SendMessage("useiremove", RuntimeServices.op_Addition("spot_geti_", keyitemnametwo));
 		}
-		if (((UnityEngine.Object)((Component)this).gameObject).name.Substring(10, ((UnityEngine.Object)((Component)this).gameObject).name.Length - 10) == "preschool2f_verandadoor")
+		if (gameObject.name.Substring(10, gameObject.name.Length - 10) == "preschool2f_verandadoor")
 		{
 			Application.LoadLevel(2);
 		}
@@ -342,13 +338,12 @@ public class spot_bloccommon : MonoBehaviour
 
 	public virtual void successed()
 	{
-		bool flag = 1 != 0;
-		if (ishaveobject == flag)
+		if (ishaveobject)
 		{
-			((Component)this).transform.position = hideposition;
+			transform.position = hideposition;
 			aftergameobject.transform.position = cposition;
 		}
-		if (isgiveitem == flag)
+		if (isgiveitem)
 		{
 			spotmark.transform.position = spotposition;
 			float z = spotposition.z - 6f;
@@ -356,21 +351,20 @@ public class spot_bloccommon : MonoBehaviour
 			position.z = z;
 			spotmark.transform.position = position;
 		}
-		isunlock = 1 != 0;
+		isunlock = true;
 	}
 
 	public virtual void backrefresh()
 	{
-		bool flag = 1 != 0;
-		if (isunlock == flag)
+		if (isunlock)
 		{
 			isunlock = false;
-			if (ishaveobject == flag)
+			if (ishaveobject)
 			{
 				aftergameobject.transform.position = hideposition;
-				((Component)this).transform.position = oposition;
+				transform.position = oposition;
 			}
-			if (isgiveitem == flag)
+			if (isgiveitem)
 			{
 				spotmark.transform.position = spotposition;
 			}
@@ -379,12 +373,12 @@ public class spot_bloccommon : MonoBehaviour
 
 	public virtual void statesave(float slot)
 	{
-		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock"), isunlock.ToString());
+		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name.Substring(10, name.Length - 10)), "_isunlock"), isunlock.ToString());
 	}
 
 	public virtual void stateload(float slot)
 	{
-		string savedunlock = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock"));
+		string savedunlock = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name.Substring(10, name.Length - 10)), "_isunlock"));
 		if (savedunlock == "True")
 		{
 			successed();

@@ -43,17 +43,16 @@ public class spot_cinemacommonstate : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = 1 != 0;
-		oposition = ((Component)this).transform.position;
-		spotmark = ((Component)((Component)this).transform.FindChild("_spotmark")).gameObject;
-		spotmark.renderer.enabled = 0 != 0;
+		oposition = transform.position;
+		spotmark = transform.FindChild("_spotmark").gameObject;
+		spotmark.renderer.enabled = false;
 		spotposition = spotmark.transform.position;
 		int num = 0;
-		while (num < ((Component)this).transform.childCount)
+		while (num < transform.childCount)
 		{
-			if (((UnityEngine.Object)((Component)((Component)this).transform.GetChild(num)).gameObject).name.Substring(0, 6) == "cinema")
+			if (transform.GetChild(num).gameObject.name.Substring(0, 6) == "cinema")
 			{
-				cinemaclip = ((Component)((Component)this).transform.GetChild(num)).gameObject;
+				cinemaclip = transform.GetChild(num).gameObject;
 			}
 			num++;
 		}
@@ -61,44 +60,44 @@ public class spot_cinemacommonstate : MonoBehaviour
 		int num2 = 0;
 		while (num2 < playerhead.transform.childCount)
 		{
-			((Component)playerhead.transform.GetChild(num2)).active = 0 != 0;
+			playerhead.transform.GetChild(num2).active = false;
 			num2++;
 		}
 		cinemaclip.animation.Stop();
 		int num3 = 0;
 		while (num3 < cinemaclip.transform.childCount)
 		{
-			if (((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "Bip" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "dis" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "gho" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "cam" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "bod" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "leg" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num3)).gameObject).name.Substring(0, 3) != "hai")
+			if (cinemaclip.transform.GetChild(num3).gameObject.name.Substring(0, 3) != "Bip" && cinemaclip.transform.GetChild(num3).gameObject.name.Substring(0, 3) != "dis" && cinemaclip.transform.GetChild(num3).gameObject.name.Substring(0, 3) != "gho" && cinemaclip.transform.GetChild(num3).gameObject.name.Substring(0, 3) != "cam" && cinemaclip.transform.GetChild(num3).gameObject.name.Substring(0, 3) != "bod" && cinemaclip.transform.GetChild(num3).gameObject.name.Substring(0, 3) != "leg" && cinemaclip.transform.GetChild(num3).gameObject.name.Substring(0, 3) != "hai")
 			{
-				UnityEngine.Object.Destroy(((Component)cinemaclip.transform.GetChild(num3)).gameObject);
+				UnityEngine.Object.Destroy(cinemaclip.transform.GetChild(num3).gameObject);
 			}
 			num3++;
 		}
 		int num4 = 0;
 		while (num4 < cinemaclip.transform.childCount)
 		{
-			if (((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num4)).gameObject).name.Substring(0, 3) == "cam" && ((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num4)).gameObject).name.Length < 7)
+			if (cinemaclip.transform.GetChild(num4).gameObject.name.Substring(0, 3) == "cam" && cinemaclip.transform.GetChild(num4).gameObject.name.Length < 7)
 			{
-				((Component)cinemaclip.transform.GetChild(num4)).gameObject.transform.LookAt(((Component)cinemaclip.transform.FindChild(RuntimeServices.op_Addition(((UnityEngine.Object)((Component)cinemaclip.transform.GetChild(num4)).gameObject).name, ".Target"))).transform.position);
+				cinemaclip.transform.GetChild(num4).gameObject.transform.LookAt(cinemaclip.transform.FindChild(RuntimeServices.op_Addition(cinemaclip.transform.GetChild(num4).gameObject.name, ".Target")).transform.position);
 			}
 			num4++;
 		}
-		oposition = ((Component)this).transform.position;
+		oposition = transform.position;
 		hideposition = oposition;
 		hideposition.y -= 3f;
 		cinemaclip.animation["cinema"].wrapMode = WrapMode.Once;
 		cinemaclip.animation["cinema"].time = 0f;
-		cinemaclip.active = 0 != 0;
+		cinemaclip.active = false;
 		if (comingitem != null)
 		{
 			isgiveitem = true;
 		}
-		if (isgiveitem == flag)
+		if (isgiveitem)
 		{
 			hideposition = oposition;
-			isgiveitem = 1 != 0;
+			isgiveitem = true;
 		}
-		if (ishaveobject == flag)
+		if (ishaveobject)
 		{
 			hideposition = oposition;
 			hideposition.y -= 3f;
@@ -119,28 +118,27 @@ public class spot_cinemacommonstate : MonoBehaviour
 	public virtual void goassent()
 	{
 		playbool = true;
-		cinemaclip.active = 1 != 0;
+		cinemaclip.active = true;
 		cinemaclip.animation.Play();
-		((Component)this).GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().Play();
 	}
 
 	public virtual void Update()
 	{
-		bool flag = 1 != 0;
-		if (!cinemaclip.animation.IsPlaying("cinema") && playbool == flag)
+		if (!cinemaclip.animation.IsPlaying("cinema") && playbool)
 		{
 			playbool = false;
 			GameObject.FindGameObjectWithTag("playerspot").transform.position = spotmark.gameObject.transform.position;
 			successed();
-			if (((UnityEngine.Object)((Component)this).gameObject).name == "spot_cinema_outdoor_mallright")
+			if (gameObject.name == "spot_cinema_outdoor_mallright")
 			{
 				GameObject.FindGameObjectWithTag("gamemanager").SendMessage("strugglego", GameObject.FindGameObjectWithTag("eunjin").gameObject);
 			}
-			if (((UnityEngine.Object)((Component)this).gameObject).name == "spot_cinema_preschool2f_floor")
+			if (gameObject.name == "spot_cinema_preschool2f_floor")
 			{
 				GameObject.FindGameObjectWithTag("gamemanager").SendMessage("strugglego", GameObject.FindGameObjectWithTag("pianist").gameObject);
 			}
-			if (((UnityEngine.Object)((Component)this).gameObject).name == "spot_cinema_mall1f_toliet")
+			if (gameObject.name == "spot_cinema_mall1f_toliet")
 			{
 				GameObject.FindGameObjectWithTag("gamemanager").SendMessage("strugglego", GameObject.FindGameObjectWithTag("littlegirl").gameObject);
 			}
@@ -149,12 +147,11 @@ public class spot_cinemacommonstate : MonoBehaviour
 
 	public virtual void successed()
 	{
-		bool flag = 1 != 0;
-		cinemaclip.active = 0 != 0;
-		isunlock = 1 != 0;
+		cinemaclip.active = false;
+		isunlock = true;
 		GameObject.FindGameObjectWithTag("gamemanager").SendMessage("cinemaend");
-		((Component)this).transform.position = hideposition;
-		if (ishaveobject == flag)
+		transform.position = hideposition;
+		if (ishaveobject)
 		{
 			aftergameobject.transform.position = cposition;
 		}
@@ -162,28 +159,27 @@ public class spot_cinemacommonstate : MonoBehaviour
 
 	public virtual void backrefresh()
 	{
-		bool flag = 1 != 0;
-		if (isunlock == flag)
+		if (isunlock)
 		{
 			isunlock = false;
-			if (ishaveobject == flag)
+			if (ishaveobject)
 			{
 				aftergameobject.transform.position = hideposition;
 			}
-			((Component)this).transform.position = oposition;
+			transform.position = oposition;
 		}
 	}
 
 	public virtual void statesave(float slot)
 	{
-		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock"), isunlock.ToString());
-		Debug.Log(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock")));
+		PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name.Substring(5, name.Length - 5)), "_isunlock"), isunlock.ToString());
+		Debug.Log(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name.Substring(5, name.Length - 5)), "_isunlock")));
 	}
 
 	public virtual void stateload(float slot)
 	{
-		Debug.Log(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock")));
-		string savedunlock = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(5, ((UnityEngine.Object)this).name.Length - 5)), "_isunlock"));
+		Debug.Log(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name.Substring(5, name.Length - 5)), "_isunlock")));
+		string savedunlock = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name.Substring(5, name.Length - 5)), "_isunlock"));
 		if (savedunlock == "True")
 		{
 			successed();

@@ -130,18 +130,18 @@ public class spot_geticommon : MonoBehaviour
 
     public virtual void  statesave(float slot)
     {
-        PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_x"), transform.position.x);
-        PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_y"), transform.position.y);
-        PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_z"), transform.position.z);
-        PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent"), ((UnityEngine.Object)transform.parent.gameObject).name);
+        PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_x"), transform.position.x);
+        PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_y"), transform.position.y);
+        PlayerPrefs.SetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_z"), transform.position.z);
+        PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_parent"), transform.parent.gameObject.name);
     }
 
     public virtual System.Collections.IEnumerator  stateload(float slot)
     {
         transform.localScale = scaleorigin;
-        if (PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent")).Substring(0, 4).ToString() == "road")
+        if (PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_parent")).Substring(0, 4) == "road")
         {
-            string parentname = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent"));
+            string parentname = PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_parent"));
             GameObject[] roads = GameObject.FindGameObjectsWithTag("road");
             for (int i = 0; i < roads.Length; i++)
             {
@@ -152,26 +152,26 @@ public class spot_geticommon : MonoBehaviour
                 }
             }
         }
-        else if (PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent")) == "sourceready")
+        else if (PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_parent")) == "sourceready")
         {
             transform.parent = GameObject.FindGameObjectWithTag("sourceready").transform;
         }
         else
         {
             keeped();
-            transform.parent = GameObject.FindGameObjectWithTag(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent")).Substring(0, 5)).gameObject.transform;
-            GameObject.FindGameObjectWithTag(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent")).Substring(0, 5)).gameObject.transform.parent.SendMessage(RuntimeServices.op_Addition("success", ((UnityEngine.Object)GameObject.FindGameObjectWithTag(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_parent")).Substring(0, 5)).gameObject).name), gameObject);
+            transform.parent = GameObject.FindGameObjectWithTag(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_parent")).Substring(0, 5)).gameObject.transform;
+            GameObject.FindGameObjectWithTag(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_parent")).Substring(0, 5)).gameObject.transform.parent.SendMessage(RuntimeServices.op_Addition("success", GameObject.FindGameObjectWithTag(PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_parent")).Substring(0, 5)).gameObject.name), gameObject);
             yield return new WaitForSeconds(0.2f);
         }
-        float loadedx = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_x"));
+        float loadedx = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_x"));
         Vector3 positionx = transform.position;
         positionx.x = loadedx;
         transform.position = positionx;
-        float loadedy = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_y"));
+        float loadedy = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_y"));
         Vector3 positiony = transform.position;
         positiony.y = loadedy;
         transform.position = positiony;
-        float loadedz = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name), "_z"));
+        float loadedz = PlayerPrefs.GetFloat(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name), "_z"));
         Vector3 positionz = transform.position;
         positionz.z = loadedz;
         transform.position = positionz;

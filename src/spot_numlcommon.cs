@@ -33,7 +33,6 @@ public class spot_numlcommon : MonoBehaviour
 
     public virtual System.Collections.IEnumerator  Start()
     {
-        bool trueValue = true;
         spotmark = transform.FindChild("_spotmark").gameObject;
         spotposition = spotmark.transform.position;
         target = transform.FindChild("_spottarget").gameObject;
@@ -63,12 +62,12 @@ public class spot_numlcommon : MonoBehaviour
         if (comingitem != null)
             isgiveitem = true;
         oposition = transform.position;
-        if (isgiveitem == trueValue)
+        if (isgiveitem)
         {
             hideposition = oposition;
             isgiveitem = true;
         }
-        if (ishaveobject == trueValue)
+        if (ishaveobject)
         {
             hideposition = oposition;
             hideposition.z = hideposition.z - 6;
@@ -96,14 +95,13 @@ public class spot_numlcommon : MonoBehaviour
 
     public virtual void  unlocksuccess()
     {
-        bool trueValue = true;
         isunlock = true;
-        if (ishaveobject == trueValue)
+        if (ishaveobject)
         {
             transform.position = hideposition;
             aftergameobject.transform.position = cposition;
         }
-        if (isgiveitem == trueValue)
+        if (isgiveitem)
         {
             comingitem.transform.parent = transform.parent;
             comingitem.transform.position = spotposition;
@@ -118,13 +116,12 @@ public class spot_numlcommon : MonoBehaviour
 
     public virtual void  successed()
     {
-        bool trueValue = true;
-        if (ishaveobject == trueValue)
+        if (ishaveobject)
         {
             transform.position = hideposition;
             aftergameobject.transform.position = cposition;
         }
-        if (isgiveitem == trueValue)
+        if (isgiveitem)
         {
             spotmark.transform.position = spotposition;
             float hiddenz = spotposition.z - 6;
@@ -137,27 +134,26 @@ public class spot_numlcommon : MonoBehaviour
 
     public virtual void  backrefresh()
     {
-        bool trueValue = true;
-        if (isunlock == trueValue)
+        if (isunlock)
         {
             isunlock = false;
-            if (ishaveobject == trueValue)
+            if (ishaveobject)
                 aftergameobject.transform.position = hideposition;
             transform.position = oposition;
-            if (isgiveitem == trueValue)
+            if (isgiveitem)
                 spotmark.transform.position = spotposition;
         }
     }
 
     public virtual void  statesave(float slot)
     {
-        PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock"), isunlock.ToString());
+        PlayerPrefs.SetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name.Substring(10, name.Length - 10)), "_isunlock"), isunlock.ToString());
         transform.FindChild("puzzle").SendMessage("puzzlesave", (int)slot);
     }
 
     public virtual void  stateload(float slot)
     {
-        if (PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), ((UnityEngine.Object)this).name.Substring(10, ((UnityEngine.Object)this).name.Length - 10)), "_isunlock")) == "True")
+        if (PlayerPrefs.GetString(RuntimeServices.op_Addition(RuntimeServices.op_Addition(slot.ToString(), name.Substring(10, name.Length - 10)), "_isunlock")) == "True")
             successed();
         else
             backrefresh();

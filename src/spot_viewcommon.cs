@@ -37,14 +37,13 @@ public class spot_viewcommon : MonoBehaviour
 
     public virtual void  spacerepeat()
     {
-        bool trueValue = true;
         float distance = UnityEngine.Vector3.Distance(GameObject.FindGameObjectWithTag("playerspot").transform.position, spotmark.gameObject.transform.position);
         if (distance >= 0.7f)
             GameObject.FindGameObjectWithTag("playerspot").SendMessage("faritemrepeat", gameObject);
         else
         {
             GameObject.FindGameObjectWithTag("playerspot").SendMessage("nearitemrepeat", gameObject);
-            if (havesurp == trueValue)
+            if (havesurp)
             {
                 for (int i = 0; i < transform.childCount; i++)
                 {
