@@ -61,10 +61,6 @@ public partial class viewcameraact : MonoBehaviour
 	    {
 			this.transform.position = targetcamera.transform.position;					
 			this.transform.LookAt (target.transform.position );
-			GameObject g1 = targetcamera;
-			GameObject g2 = target;
-			this.transform.position = g1.transform.position;									
-			this.transform.LookAt (g2.transform.position );
 		}
 	}
 	
