@@ -105,15 +105,6 @@ public class spot_bloccommon : MonoBehaviour
 			}
 			num3++;
 		}
-		int num4 = 0;
-		while (num4 < transform.childCount)
-		{
-			if (transform.GetChild(num4).gameObject.name.Substring(0, 4) == "surp")
-			{
-				havesurp = true;
-			}
-			num4++;
-		}
 		yield return null;
 		animation.Stop();
 		if (havebiped)

@@ -44,12 +44,10 @@ public class spot_numlcommon : MonoBehaviour
             if (transform.parent.GetChild(i).name.Substring(0, 4) == "spot" && transform.parent.GetChild(i).name.Substring(10, transform.parent.GetChild(i).name.Length - 13) == name.Substring(10, name.Length - 10))
             {
                 aftergameobject = transform.parent.GetChild(i).gameObject;
-                aftergameobject = transform.parent.GetChild(i).gameObject;
                 ishaveobject = true;
             }
             if (transform.parent.GetChild(i).name.Substring(0, 4) == "path" && transform.parent.GetChild(i).name.Substring(9, transform.parent.GetChild(i).name.Length - 12) == name.Substring(10, name.Length - 10))
             {
-                aftergameobject = transform.parent.GetChild(i).gameObject;
                 aftergameobject = transform.parent.GetChild(i).gameObject;
                 ishaveobject = true;
             }
