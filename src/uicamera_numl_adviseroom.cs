@@ -386,7 +386,7 @@ public class uicamera_numl_adviseroom : MonoBehaviour
 	{
 		for(int i=target.Length- 1;i> 0;i--)
 		{
-			int j=Random.Range(0,i);
+			int j=Random.Range(0,i+1);
 			
 			int t=target[i];
 			target[i]=target[j];

@@ -132,7 +132,7 @@ public class uicamera_numl_bossroom : MonoBehaviour {
 	{
 		for (int i = target.Length - 1; i > 0; i--)
 		{
-			int num = UnityEngine.Random.Range(0, i);
+			int num = UnityEngine.Random.Range(0, i + 1);
 			int num2 = target[i];
 			target[i] = target[num];
 			target[num] = num2;

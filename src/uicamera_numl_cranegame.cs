@@ -175,7 +175,7 @@ public class uicamera_numl_cranegame : MonoBehaviour {
 	public virtual void shuffle(int[] target){
 		for (int i = target.Length - 1; i > 0; i--)
 		{
-			int j = UnityEngine.Random.Range(0, i);
+			int j = UnityEngine.Random.Range(0, i + 1);
 			int temp = target[i]; target[i] = target[j]; target[j] = temp;
 		}
 		for (int i = 0;i<5;i++){

@@ -97,7 +97,7 @@ public class uicamera_numl_cranepower:MonoBehaviour {
 	//랜덤
 	public virtual void shuffle(int[] target) {
 		for (int i = (target.Length - 1); (i > 0); i--) {
-			int _unit = UnityEngine.Random.Range(0, i);
+			int _unit = UnityEngine.Random.Range(0, i + 1);
 			int _localvar = target[i];
 			target[i] = target[_unit];
 			target[_unit] = _localvar;

@@ -76,7 +76,7 @@ public class uicamera_numl_pianotoy : MonoBehaviour
     {
         for (int p = target.Length - 1; p > 0; p--)
         {
-            int n = UnityEngine.Random.Range(0, p);
+            int n = UnityEngine.Random.Range(0, p + 1);
             int temp = target[p];
             target[p] = target[n];
             target[n] = temp;

@@ -150,7 +150,7 @@ public class uicamera_numl_playroom : MonoBehaviour
 			
 		for(i=target.Length-1 ; i>0 ; i--)
 		{
-		k=Random.Range(0,i);
+		k=Random.Range(0,i+1);
 		t=target[i];
 		target[i]=target[k];
 		target[k]=t;

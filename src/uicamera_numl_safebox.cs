@@ -86,7 +86,7 @@ public class uicamera_numl_safebox : MonoBehaviour {
 	public virtual void shuffle(int[] target){
 		for(int i=target.Length -1; i>0; --i)
 		{
-		    int r = UnityEngine.Random.Range(0, i);
+		    int r = UnityEngine.Random.Range(0, i + 1);
 		    int tmp = target[i];
 		    target[i] = target[r];
 		    target[r] = tmp;
@@ -461,9 +461,10 @@ public class uicamera_numl_safebox : MonoBehaviour {
 		else {
 			for (int i = 0; i < 4; i++)
 				localword [i] = null;
+			num0clip.gotoAndStop (0); num1clip.gotoAndStop (0); num2clip.gotoAndStop (0); num3clip.gotoAndStop (0);
+			unpackbtngr.gotoAndPlay(1);
+			GameObject.FindGameObjectWithTag ("viewcamera").SendMessage ("oneshotsound", "click_numfalse");
 		}
-		unpackbtngr.gotoAndPlay(1);
-		GameObject.FindGameObjectWithTag ("viewcamera").SendMessage ("oneshotsound", "click_numfalse");
 	}
 
 	public virtual void showhint(){

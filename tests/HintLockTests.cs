@@ -60,6 +60,7 @@ public class HintLockTests : Play
         Unlocked();
         Assert.Equal(new Vector3(3, 0, 51), Engine.Scene.First(g => g.name == "mesh_adviseroom001").transform.position);
         Assert.Null(Lit());
+        KeptSometimes(() => Hints("adviceroom", 8).Where((_, i) => i % 2 == 0).Where((t, i) => t == "adviceroom" + i).Any());
     }
 
     [Fact]
@@ -69,6 +70,7 @@ public class HintLockTests : Play
         var h = Hints("bossroom", 4).Select(t => t.Substring("bossroom".Length)).ToArray();
         Dial(h[2] + h[0] + h[3] + h[1]);
         Unlocked();
+        KeptSometimes(() => Hints("bossroom", 4).Where((t, i) => t == "bossroom" + i).Any());
     }
 
     [Fact]
@@ -90,6 +92,7 @@ public class HintLockTests : Play
         Hold(KeyCode.Space, 3);
         Assert.Contains(new[] { "north", "mider", "south" }.Select(s => Manager.transform.FindChild("ui_item").FindChild(s)),
             slot => slot.childCount == 1 && slot.GetChild(0).name == "spot_geti_toykey");
+        KeptSometimes(() => Hints("maze", 10).Where((t, i) => t == "maze" + i).Any());
     }
 
     [Fact]

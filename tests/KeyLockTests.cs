@@ -40,6 +40,9 @@ public class KeyLockTests : Play
 
     static int Frame(string clip) => Host.Clip(clip).currentFrame;
 
+    // The lock opened on a fresh game as a held try opens it.
+    static void Opened(string name) => Manager.SendMessage("puzzlego", GameObject.FindGameObjectsWithTag("numl").Single(s => s.name == "spot_numl_" + name));
+
     [Fact]
     public void Safebox_takes_the_four_fingerprinted_digits_in_the_right_order_and_shows_the_open_safe()
     {
@@ -48,15 +51,26 @@ public class KeyLockTests : Play
         var marked = Enumerable.Range(0, 10).Where(d => Enumerable.Range(0, 4)
             .Any(j => Host.Clip("jimoon" + j).x == Host.Clip("up" + d + "btn").x && Host.Clip("jimoon" + j).y == Host.Clip("up" + d + "btn").y)).ToArray();
         Assert.Equal(4, marked.Length);
+        for (int i = 0; i < 4; i++) Host.Click("up" + marked[0] + "btn");   // one digit four times is never the code
+        Host.Click("unpackbtn");
+        Assert.All(Enumerable.Range(0, 4), i => Assert.Equal(1, Frame("num" + i + "clip")));   // refused: the panels clear
+        int tries = 1;
         foreach (var order in Orders(marked))
         {
             if (Host.Clip("unpackbtn") == null) break;
             foreach (var d in order) Host.Click("up" + d + "btn");
             Host.Click("unpackbtn");
+            tries++;
         }
         Unlocked();
+        Assert.Equal(tries - 1, log.Count(l => l == "[sound] click_numfalse"));   // the wrong sound for the refusals only
         Assert.Equal(70, spot.transform.parent.FindChild("mesh_safebox_op").position.z);
         Assert.Equal(64, spot.transform.position.z);
+        KeptSometimes(() =>
+        {
+            SaveTests.UiSave.SendMessage("savego", 1);
+            return Enumerable.Range(0, 4).Any(i => PlayerPrefs.GetString("1slotpass_5")[i] == '0' + i);
+        });
     }
 
     static System.Collections.Generic.IEnumerable<int[]> Orders(int[] digits) => digits.Length == 1 ? new[] { digits } :
@@ -89,6 +103,7 @@ public class KeyLockTests : Play
             if ((set >> i & 1) == 1) Host.Click("num" + i + "clip");
         Host.Click("unpackbtn");
         Unlocked();
+        KeptSometimes(() => { Opened("cranepower"); return Enumerable.Range(0, 8).Any(i => Frame("hint" + i + "num") == i + 1); });
     }
 
     [Fact]
@@ -114,5 +129,6 @@ public class KeyLockTests : Play
         Host.Wait(3);
         Assert.Equal(y, Host.Clip("hook").y);
         Assert.False(spot.GetComponent<spot_numlcommon>().isunlock);
+        KeptSometimes(() => { Opened("cranegame"); return Enumerable.Range(1, 5).Any(i => Frame("doll" + i) == i); });
     }
 }

@@ -29,6 +29,19 @@ public abstract class Play : IDisposable
     protected bool Logged(string line) => log.Contains(line);
     protected void NoException() => Assert.DoesNotContain(log, l => l.StartsWith("[exception]"));
 
+    // Fresh games, each drawing its codes anew, till one leaves something in its own place, as a fair shuffle does
+    // now and then (one that never does draws only some of the orders).
+    protected void KeptSometimes(Func<bool> kept)
+    {
+        for (int game = 0; game < 50; game++)
+        {
+            Start(1);
+            Host.Wait(Engine.FrameTime);
+            if (kept()) return;
+        }
+        Assert.Fail("no draw left anything in its place");
+    }
+
     public void Dispose()
     {
         Engine.Output = Console.WriteLine;
