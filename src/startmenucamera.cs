@@ -236,7 +236,7 @@ public class startmenucamera : MonoBehaviour {
             count -= 1;
         }
 
-        if(count < 1){
+        if(count < 1 && !PlayerPrefs.HasKey("language")){
             setlocallanguage(3);
         }
 
@@ -325,15 +325,17 @@ public class startmenucamera : MonoBehaviour {
         setlanguage(currentlang);
 
         flags.gotoAndStop(currentlang);
-        text_tuto.gotoAndStop(currentlang);
-        text_newgame.gotoAndStop(currentlang);
-        text_close.gotoAndStop(currentlang);
-        text_load.gotoAndStop(currentlang);
+        if(text_tuto != null){
+            text_tuto.gotoAndStop(currentlang);
+            text_newgame.gotoAndStop(currentlang);
+            text_close.gotoAndStop(currentlang);
+            text_load.gotoAndStop(currentlang);
 
-        text_zero.gotoAndStop(currentlang);
-        text_hard.gotoAndStop(currentlang);
-        text_lastback.gotoAndStop(currentlang);
-        text_easy.gotoAndStop(currentlang);
+            text_zero.gotoAndStop(currentlang);
+            text_hard.gotoAndStop(currentlang);
+            text_lastback.gotoAndStop(currentlang);
+            text_easy.gotoAndStop(currentlang);
+        }
 
         setlocallanguage(currentlang);
     }
@@ -346,7 +348,7 @@ public class startmenucamera : MonoBehaviour {
         if(num == 5) PlayerPrefs.SetString("language", "russia");
         if(num == 6) PlayerPrefs.SetString("language", "germany");
         if(num == 7) PlayerPrefs.SetString("language", "indonesia");
-        if(num == 8) PlayerPrefs.SetString("language", "portugal");
+        if(num == 8) PlayerPrefs.SetString("language", "thai");
         if(num == 9) PlayerPrefs.SetString("language", "china");
 
         PlayerPrefs.SetInt("langnumber", (int)num);

@@ -34,14 +34,20 @@ public class SceneryTests : Play
     public void Flag_frame_turns_the_language_and_wraps_from_9_to_1()
     {
         Start(0);
+        for (int t = 0; t < 150 && Host.Clip("flagframe") == null; t++) Host.Wait(Engine.FrameTime);
+        Assert.Null(Host.Clip("text_newgame"));
+        Host.Click("flagframe");                   // during the title, before the menu is built
         Host.Wait(5);
-        Host.Click("flagframe");
         Assert.Equal(4, PlayerPrefs.GetInt("langnumber"));
         Assert.Equal("spain", PlayerPrefs.GetString("language"));
         Assert.All(new[] { "flags", "text_newgame", "text_load", "text_tuto", "text_close" }, c => Assert.Equal(4, Host.Clip(c).currentFrame));
         for (int i = 0; i < 6; i++) Host.Click("flagframe");
         Assert.Equal(1, PlayerPrefs.GetInt("langnumber"));
         Assert.Equal("korea", PlayerPrefs.GetString("language"));
+        Assert.Equal(1, Host.Clip("text_newgame").currentFrame);
+        Start(0);                                  // launched again with no save yet: the chosen language stays
+        Host.Wait(5);
+        Assert.Equal(1, PlayerPrefs.GetInt("langnumber"));
         Assert.Equal(1, Host.Clip("text_newgame").currentFrame);
         NoException();
     }
