@@ -102,6 +102,7 @@ public class restjack : MonoBehaviour {
 			face.renderer.materials[0].SetColor("_Color",colort);
 		}
 		
+		if(playerfigure == null) return;
 		cameraPos = playerfigure.transform.position;
 		cameraAngles = playerfigure.transform.eulerAngles;
 		

@@ -302,7 +302,7 @@ using UnityEngine;
 				failclip.y = hh - 140 * per_y;
 				failclip.looping = false;
 				failclip.gotoAndPlay(2);
-				failclip.addEventListener(CEvent.ENTER_FRAME, delegate (CEvent e) { impactdelete(); });
+				failclip.addEventListener(CEvent.ENTER_FRAME, impactdeleteHandler);
 				failclip.name = "failclip";
 				
 				myhp -= 30;
@@ -332,7 +332,7 @@ using UnityEngine;
 
 			string ordername = boxarray[(int)unvisiblenum].ToString();
 			
-			if(finger == ordername){
+			if(finger == ordername && stage.getChildByName("orderbox" + unvisiblenum) != null){
 				
 				clearclip.gotoAndPlay(1);
 				clearclip.x = stage.getChildByName("orderbox" + unvisiblenum).x;
@@ -380,9 +380,15 @@ using UnityEngine;
 			
 			if(failclip.currentFrame >= failclip.totalFrames - 2){
 				removeswf("failclip");
+				failclip.removeEventListener(CEvent.ENTER_FRAME, impactdeleteHandler);
 			}
 			
 			
+		}
+		
+		protected void impactdeleteHandler(CEvent e) 
+		{
+			impactdelete();
 		}
 		
 		public virtual  void hpinit(float num) 

@@ -104,6 +104,10 @@ public class GhostTests : Play
         {
             for (int t = 0; t < 30 && Host.Clip("orderbox" + n) == null; t++) Host.Wait(0.1f);
             Swipe(Host.Clip("orderbox" + n).symbol);
+            if (n > 0) continue;
+            Assert.Null(Host.Clip("orderbox1"));   // every way swiped at the next box before it shows clears nothing
+            foreach (var way in new[] { "L_Left", "L_Up", "L_Right", "L_Down", "R_Left", "R_Up", "R_Right", "R_Down" })
+                Tagged("swipepad").GetComponent<swipepad>().ui_struggle.SendMessage("swipe", way);
         }
         Assert.NotNull(Host.Clip("blackin"));
         Host.Wait(2.5f);
@@ -198,6 +202,7 @@ public class GhostTests : Play
         Host.MouseUp("combinebackbtn");
         Assert.Single(log, l => l.StartsWith("dragprocess"));
         Assert.Equal(Manager.localroad.transform, Named("geti", "spot_geti_scissor").transform.parent);
+        NoException();
     }
 
     [Fact]
