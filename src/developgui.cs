@@ -126,7 +126,7 @@ public class developgui : MonoBehaviour {
 		for(var u=1;u<4;u++)
 		{
 			for(var p=1;p<7;p++) GUI.Label(new Rect(u*300,190+p*23,300,30),u.ToString()+"slotpass_"+p.ToString()+"   :   "+PlayerPrefs.GetString(u.ToString()+"slotpass_"+p.ToString()));
-			GUI.Label(new Rect(300,160,300,300),PlayerPrefs.GetString(u.ToString()+"_date").ToString()+"!!!!");
+			GUI.Label(new Rect(u*300,160,300,300),PlayerPrefs.GetString(u.ToString()+"_date").ToString()+"!!!!");
 		}
 		if(GUI.Button(new Rect(300,175,100,30),"deletedata")) PlayerPrefs.DeleteAll();
 	}

@@ -240,15 +240,15 @@ public class spot_bloccommon : MonoBehaviour
 		{
 			matchcount++;
 		}
-		if (north.transform.childCount != 0 && north.transform.GetChild(0).name.Substring(10, north.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
+		if (north.transform.childCount != 0 && north.transform.GetChild(0).name.Substring(10, north.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemnametwo != string.Empty)
 		{
 			matchcount++;
 		}
-		if (mider.transform.childCount != 0 && mider.transform.GetChild(0).name.Substring(10, mider.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
+		if (mider.transform.childCount != 0 && mider.transform.GetChild(0).name.Substring(10, mider.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemnametwo != string.Empty)
 		{
 			matchcount++;
 		}
-		if (south.transform.childCount != 0 && south.transform.GetChild(0).name.Substring(10, south.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemname != string.Empty)
+		if (south.transform.childCount != 0 && south.transform.GetChild(0).name.Substring(10, south.transform.GetChild(0).name.Length - 10) == keyitemnametwo && keyitemnametwo != string.Empty)
 		{
 			matchcount++;
 		}

@@ -270,8 +270,8 @@ public class uicamera_item : MonoBehaviour{
 		combineback.name = "combineback";
 		stage.addChild(combineback);
 		//  ★드래그중 마우스 이펙트-->drag_drop, drag_combine
-		drag_drop.addEventListener(CEvent.ENTER_FRAME, (CEvent e) => dragfollow());
-		drag_combine.addEventListener(CEvent.ENTER_FRAME, (CEvent e) => dragfollow());
+		drag_drop.addEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
+		drag_combine.addEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
 		drag_drop.alpha = 0;
 		drag_combine.alpha = 0;
 		itemswfinit(drag_drop);
@@ -288,8 +288,8 @@ public class uicamera_item : MonoBehaviour{
 		combineback.name = "combineback";
 		stage.addChild(combineback);
 		//  ★드래그중 마우스 이펙트-->drag_drop, drag_combine
-		drag_drop.addEventListener(CEvent.ENTER_FRAME, (CEvent e) => dragfollow());
-		drag_combine.addEventListener(CEvent.ENTER_FRAME, (CEvent e) => dragfollow());
+		drag_drop.addEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
+		drag_combine.addEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
 		drag_drop.alpha = 0;
 		drag_combine.alpha = 0;
 		itemswfinit(drag_drop);
@@ -306,8 +306,8 @@ public class uicamera_item : MonoBehaviour{
 		combineback.name = "combineback";
 		stage.addChild(combineback);
 		//  ★드래그중 마우스 이펙트-->drag_drop, drag_combine
-		drag_drop.addEventListener(CEvent.ENTER_FRAME, (CEvent e) => dragfollow());
-		drag_combine.addEventListener(CEvent.ENTER_FRAME, (CEvent e) => dragfollow());
+		drag_drop.addEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
+		drag_combine.addEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
 		drag_drop.alpha = 0;
 		drag_combine.alpha  = 0;
 		itemswfinit(drag_drop);
@@ -361,6 +361,9 @@ public class uicamera_item : MonoBehaviour{
 	}
 
 
+	protected void dragfollowHandler(CEvent e){
+		dragfollow();
+	}
 	public void dragfollow(){
 		drag_drop.x = stage.mouseX;
 		drag_drop.y = stage.mouseY;
@@ -444,6 +447,8 @@ public class uicamera_item : MonoBehaviour{
 		if(dragingstart=="mider" && dragingfinish=="trash"){
 			mideritemdrop();
 		}
+		drag_drop.removeEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
+		drag_combine.removeEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
 		stage.removeChild(drag_drop);
 		stage.removeChild(drag_combine);
 		stage.removeChild(combineback);
@@ -451,6 +456,8 @@ public class uicamera_item : MonoBehaviour{
 	}
 	public void dragremove(){
 		combinebackbtn.removeGameObjectEventListener(pumpkin.events.MouseEvent.MOUSE_UP,gameObject,"dragprocess");
+		drag_drop.removeEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
+		drag_combine.removeEventListener(CEvent.ENTER_FRAME, dragfollowHandler);
 		stage.removeChild(drag_drop);
 		stage.removeChild(drag_combine);
 		stage.removeChild(combineback);
